@@ -1,0 +1,24 @@
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Net.Security;
+using System.Security.Cryptography.X509Certificates;
+
+namespace AlraTor
+{
+    public static class HttpClientExtension
+    {
+        /// <summary>
+        /// Sets only the bearer header; certificates are set to Manual and no base address is set,
+        /// so callers pass absolute URLs.
+        /// </summary>
+        public static HttpClient GetClient(string Bearer)
+        {
+            var client = new HttpClient(new HttpClientHandler 
+            { 
+                ClientCertificateOptions = ClientCertificateOption.Manual
+            });
+            client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Bearer);
+            return client;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace PayMeRestClients.Enums
+{
+    /// <summary>
+    /// Payment provider chosen for an order.
+    /// </summary>
+    public enum Service
+    {
+        Payme = 0,
+        Click = 1
+    }
+}

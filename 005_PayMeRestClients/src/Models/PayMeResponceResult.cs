@@ -1,0 +1,16 @@
+using PayMeRestClients.Enums;
+
+namespace PayMeRestClients.Models
+{
+    /// <summary>
+    /// Result payload. Which fields are filled depends on the method called.
+    /// </summary>
+    public class PayMeResponceResult
+    {
+        public Receipt Receipt { get; set; }
+
+        public bool Success { get; set; }
+
+        public ReceiptState State { get; set; }
+    }
+}

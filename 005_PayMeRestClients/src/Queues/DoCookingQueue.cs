@@ -1,0 +1,103 @@
+using System;
+using System.Linq;
+using CacheManager;
+using Newtonsoft.Json;
+using Ninject;
+using PayMeRestClients.Queues.Models;
+using PluginKernel.Extensions;
+using PluginKernel.Providers;
+
+namespace PayMeRestClients.Queues
+{
+    /// <summary>
+    /// Same cache-backed FIFO as AwaitingPayQueue, keyed by enqueue ticks, for orders waiting to be
+    /// cooked.
+    /// </summary>
+    public class DoCookingQueue : IDoCookingQueue
+    {
+        private const string ModuleName = nameof(DoCookingQueue);
+
+        private ICache Cache => CacheManager.CacheDIController.Kernel.Get<ICache>();
+
+        public DoCookingQueue()
+        { }
+
+        public void Enqueue(CookingOrderData cookingOrderData)
+        {
+            var enqueueTime = DateTimeProvider.Now;
+            var enqueueTicks = enqueueTime.Ticks.ToString();
+            // Entries expire three hours after enqueue.
+            var dequeueTicks = enqueueTime.AddHours(3);
+            Cache.SetValue(enqueueTicks, cookingOrderData.ToJson(Formatting.Indented), ModuleName, dequeueTicks);
+        }
+
+        public CookingOrderData Peek()
+        {
+            var queue = Cache.GetAll(ModuleName)
+                .Where(item => !string.IsNullOrWhiteSpace(item.Value))
+                .Select(item => (long.Parse(item.Key), item.Value.JsonDeserialize<CookingOrderData>()))
+                .OrderBy(item => item.Item1);
+
+            // An empty queue yields null through the default tuple.
+            return queue.FirstOrDefault().Item2;
+        }
+
+        public CookingOrderData Dequeue()
+        {
+            try
+            {
+                // Unlike Peek, blank values are not filtered here, so the removed key and the
+                // returned item may differ.
+                var keys = Cache.GetKeys(ModuleName)
+                    .Select(key => long.Parse(key));
+                if (keys != null && keys.Any())
+                {
+                    var min = keys.Min().ToString();
+                    var dr = Peek();
+                    Cache.RemoveValue(min, ModuleName);
+                    return dr;
+                }
+
+                return null;
+            }
+            catch (InvalidOperationException)
+            { return null; }
+        }
+
+        public CookingOrderData Dequeue(Guid orderId)
+        {
+            try
+            {
+                // Only the first entry whose OrderId matches is removed.
+                var target = Cache.GetAll(ModuleName)
+                    .Where(item => !string.IsNullOrWhiteSpace(item.Value))
+                    .Select(item => new { item.Key, Value = item.Value.JsonDeserialize<CookingOrderData>() })
+                    .FirstOrDefault(item => item.Value.OrderId == orderId);
+
+                if (target == null)
+                    return null;
+
+                Cache.RemoveValue(target.Key, ModuleName);
+                return target.Value;
+            }
+            catch (InvalidOperationException)
+            { return null; }
+        }
+
+        public CookingOrderData Find(Guid orderId)
+        {
+            return Cache.GetAll(ModuleName)
+                .Where(item => !string.IsNullOrWhiteSpace(item.Value))
+                .Select(item => item.Value.JsonDeserialize<CookingOrderData>())
+                .FirstOrDefault(item => item.OrderId == orderId);
+        }
+
+        public bool Contains(Guid orderId)
+        {
+            return Cache.GetAll(ModuleName)
+                .Where(item => !string.IsNullOrWhiteSpace(item.Value))
+                .Select(item => item.Value.JsonDeserialize<CookingOrderData>())
+                .Any(item => item.OrderId == orderId);
+        }
+    }
+}

@@ -1,0 +1,96 @@
+using System;
+using Resto.Front.Api;
+using LogManager;
+using Ninject;
+using NinjectKernel;
+using Resto.Front.Api.Exceptions;
+using Resto.Front.Api.UI;
+
+namespace PayMePlugin.Processors {
+    /// <summary>
+    /// External payment type registered with the front. Every payment callback is empty, so
+    /// payment, returns and cancellation finish with no action toward PayMe.
+    /// </summary>
+    internal sealed class PayMePaymentProcessor : MarshalByRefObject, IPaymentProcessor {
+        private const string paymentSystemKey = "paymepay";
+        private const string paymentSystemName = "PayMe external pay";
+        /// <summary>
+        /// Key and name under which the front lists this external payment type.
+        /// </summary>
+        public string PaymentSystemKey => paymentSystemKey;
+        public string PaymentSystemName => paymentSystemName;
+        /// <summary>
+        /// Возможность вывести отладочную информацию в DebugView
+        /// </summary>
+        private readonly LogManager.ILogger Logger;
+        /// <inheritdoc />
+		public PayMePaymentProcessor() {
+            Logger = LogDIController.GetLogger(nameof(PayMePaymentProcessor));
+        }
+        /// <inheritdoc />
+		public override object InitializeLifetimeService() {
+            // A null lease keeps this remoted object alive for as long as the front holds it, so
+            // it is never dropped on lease timeout.
+            return null;
+        }
+
+        public void CollectData(Guid orderId, Guid paymentTypeId, Resto.Front.Api.Data.Security.IUser cashier, IReceiptPrinter printer, IViewManager viewManager, 
+			IPaymentDataContext context) {
+        }
+
+        public void OnPaymentAdded(Resto.Front.Api.Data.Orders.IOrder order, Resto.Front.Api.Data.Payments.IPaymentItem paymentItem, Resto.Front.Api.Data.Security.IUser cashier, IOperationService operations, IReceiptPrinter printer, IViewManager viewManager, 
+            IPaymentDataContext context) {
+        }
+
+        public bool OnPreliminaryPaymentEditing(Resto.Front.Api.Data.Orders.IOrder order, Resto.Front.Api.Data.Payments.IPaymentItem paymentItem, Resto.Front.Api.Data.Security.IUser cashier, IOperationService operationService, IReceiptPrinter printer, IViewManager viewManager, 
+			IPaymentDataContext context) {
+            // False keeps the preliminary payment from being edited.
+            return false;
+        }
+
+        public void ReturnPaymentWithoutOrder(decimal sum, Guid? orderId, Guid paymentTypeId, Resto.Front.Api.Data.Organization.IPointOfSale pointOfSale, Resto.Front.Api.Data.Security.IUser cashier, IReceiptPrinter printer, IViewManager viewManager) {
+        }
+
+        public void Pay(decimal sum, Resto.Front.Api.Data.Orders.IOrder order, Resto.Front.Api.Data.Payments.IPaymentItem paymentItem, Guid transactionId, Resto.Front.Api.Data.Organization.IPointOfSale pointOfSale, Resto.Front.Api.Data.Security.IUser cashier, IOperationService operationService, IReceiptPrinter printer, IViewManager viewManager, 
+			IPaymentDataContext context) {
+        }
+
+        public void EmergencyCancelPayment(decimal sum, Guid? orderId, Guid paymentTypeId, Guid transactionId, Resto.Front.Api.Data.Organization.IPointOfSale pointOfSale, Resto.Front.Api.Data.Security.IUser cashier, IReceiptPrinter printer, IViewManager viewManager, IPaymentDataContext context) {
+        }
+
+        public void PaySilently(decimal sum, Resto.Front.Api.Data.Orders.IOrder order, Resto.Front.Api.Data.Payments.IPaymentItem paymentItem, Guid transactionId, Resto.Front.Api.Data.Organization.IPointOfSale pointOfSale, Resto.Front.Api.Data.Security.IUser cashier, IReceiptPrinter printer, IPaymentDataContext context) {
+        }
+
+        public void EmergencyCancelPaymentSilently(decimal sum, Guid? orderId, Guid paymentTypeId, Guid transactionId, Resto.Front.Api.Data.Organization.IPointOfSale pointOfSale, Resto.Front.Api.Data.Security.IUser cashier, IReceiptPrinter printer, IPaymentDataContext context) {
+        }
+
+        public void ReturnPayment(decimal sum, Guid? orderId, Guid paymentTypeId, Guid transactionId, Resto.Front.Api.Data.Organization.IPointOfSale pointOfSale, Resto.Front.Api.Data.Security.IUser cashier, IReceiptPrinter printer, IViewManager viewManager, 
+			IPaymentDataContext context) {
+        }
+
+        public bool CanPaySilently(decimal sum, Guid? orderId, Guid paymentTypeId, IPaymentDataContext context) {
+            // Always reports that a silent payment is possible, whatever the sum or order.
+            return true;
+        }
+        /// <summary>
+        /// Регистрация настраеваемого платежа PayMe
+        /// </summary>
+        /// <returns>Объект для отмены регистрации</returns>
+        public static IDisposable Register() {
+            var logger = LogDIController.GetLogger(nameof(PayMePaymentProcessor));
+            // Stays null when registration throws, so callers must allow for a null unregistrator.
+            IDisposable unregistrator = null;
+            try {
+                unregistrator = PluginDIController.Kernel
+                        .Get<IOperationService>()
+                        .RegisterPaymentSystem(new PayMePaymentProcessor(), false);
+                logger.Info(nameof(PayMePaymentProcessor) + " was registered.");
+            } catch (LicenseRestrictionException ex) {
+                logger.Error(ex, nameof(PayMePaymentProcessor) + " wasn't registered.");
+            } catch (Exception e) {
+                logger.Error(e, e.Message);
+            }
+            return unregistrator;
+        }
+    }
+}

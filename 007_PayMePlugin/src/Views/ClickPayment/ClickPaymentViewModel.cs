@@ -1,0 +1,241 @@
+using LogManager;
+
+using Ninject;
+using NinjectKernel;
+using NinjectKernel.Wrappers;
+
+using PayMeRestClients;
+using PayMeRestClients.Enums;
+using PayMeRestClients.Queues;
+using PayMeRestClients.Queues.Models;
+
+using System;
+using System.Collections.Generic;
+
+using Resto.Front.Api;
+using Resto.Front.Api.Data.Orders;
+
+using ConfigManager;
+using ConfigManager.Models;
+
+
+
+
+namespace PayMePlugin.Views.ClickPayment
+{
+    public class ClickPaymentViewModel : BaseViewModel
+    {
+        public const string FailClickConnectionMessage =
+            "Оплата Click временно недоступна. Попробуйте еще раз или предложите гостю другой способ оплаты.";
+        public const string WithoutClickMessage = "Заказ был отложен без применения Click";
+        public const string ErrorMessage =
+            "При работе c плагином Click произошла непредвиденная ошибка, пожалуйста обратитесь к техническому специалисту";
+
+        /// <summary>
+        /// Local phone part without the "+998" prefix; the commands below use the literal 9 rather
+        /// than this constant.
+        /// </summary>
+        public const int PhoneNumberMaxSize = 9;
+
+        private readonly ILogger Logger;
+        private readonly Guid OrderId;
+
+        private string _phone = string.Empty;
+        public string Phone
+        {
+            get { return _phone; }
+            set
+            {
+                _phone = value;
+                OnPropertyChanged(nameof(Phone));
+            }
+        }
+
+        private decimal _sum;
+        public decimal Sum
+        {
+            get { return _sum; }
+            set
+            {
+                _sum = value;
+                OnPropertyChanged(nameof(Sum));
+            }
+        }
+
+        public RelayCommand AddNumberCommand
+        {
+            // A new command is built on each read, so bindings that read the property once keep a
+            // single instance.
+            get =>
+                new RelayCommand((num) =>
+                {
+                    // The keypad sends each digit as the command parameter; the predicate stops
+                    // input at 9 characters.
+                    Phone += num.ToString();
+                    Console.WriteLine(Phone);
+                },
+                (num) =>
+                {
+                    return Phone.Length < 9;
+                });
+        }
+
+        public RelayCommand BackspaceCommand
+        {
+            get =>
+                new RelayCommand((o) =>
+                {
+                    // Only reachable when Phone is not empty, so the index Length - 1 is never
+                    // negative.
+                    Phone = Phone.Remove(Phone.Length - 1, 1);
+                    Console.WriteLine(Phone);
+                },
+                (o) =>
+                {
+                    return Phone.Length > 0;
+                });
+        }
+
+        public RelayCommand ClearCommand
+        {
+            get =>
+                new RelayCommand((o) =>
+                {
+                    Phone = string.Empty;
+                    Console.WriteLine(Phone);
+                },
+                (o) =>
+                {
+                    return Phone.Length > 0;
+                });
+        }
+
+        public RelayCommand PayCommand
+        {
+
+            get => new RelayCommand((view) =>
+            {
+                IOperationService OperationService = PluginDIController.Kernel.Get<IOperationService>();
+                IClickConfig clickConfig = ConfigDIController.Kernel.Get<IClickConfig>();
+                IPing pingService = PluginDIController.Kernel.Get<IPing>();
+                try
+                {
+                    // A reachability check on the configured server comes first; on failure
+                    // nothing is queued and the cashier returns to the action selector with a
+                    // 10-second error.
+                    if (pingService.Send(clickConfig.Server).Status != System.Net.NetworkInformation.IPStatus.Success)
+                    {
+                        OperationService.AddErrorMessage(
+                             ClickPaymentViewModel.FailClickConnectionMessage,
+                             "GallanorPlugin",
+                             new TimeSpan?(TimeSpan.FromSeconds(10.0))
+                         );
+
+                        WindowDIController.ShowActionSelectorView(OrderId);
+                    }
+                    else
+                    {
+                        // An empty phone is still queued, with an empty Phone field; a full number
+                        // gets the prefix, e.g. "901234567" becomes "+998901234567".
+                        if (_phone.Length == 0)
+                        {
+                            ISendQueue ClickPaymentsQueue = ClientsDIController.Kernel.Get<ISendQueue>();
+                            ClickPaymentsQueue.Enqueue(
+                                new SendData
+                                {
+                                    OrderId = OrderId,
+                                    Phone = string.Empty,
+                                    Service = Service.Click
+                                }
+                            );
+                        }
+                        else
+                        {
+                            ISendQueue ClickPaymentsQueue = ClientsDIController.Kernel.Get<ISendQueue>();
+                            ClickPaymentsQueue.Enqueue(
+                                new SendData
+                                {
+                                    OrderId = OrderId,
+                                    Phone = "+998" + this._phone,
+                                    Service = Service.Click
+                                }
+                            );
+                        }
+
+                        // The order is only queued here; payment itself is awaited on the waiting
+                        // view.
+                        OperationService.AddNotificationMessage(
+                            "Заказ отложен как требующий оплаты click",
+                            "GallanorPlugin",
+                            new TimeSpan?(TimeSpan.FromSeconds(5.0))
+                        );
+
+                        WindowDIController.ShowPaymentWaitingView(OrderId);
+                    }
+                }
+                catch (Exception exception)
+                {
+                    OperationService.AddErrorMessage(
+                            ClickPaymentViewModel.ErrorMessage,
+                            "GallanorPlugin",
+                            new TimeSpan?(TimeSpan.FromSeconds(10.0))
+                        );
+
+                    Logger.Error(exception, exception.Message);
+                }
+            },
+            (view) =>
+            {
+                // Payment is allowed with either no number or a complete 9-digit one, never a
+                // partial number.
+                return Phone.Length == 9 || Phone.Length == 0;
+            });
+        }
+
+        public RelayCommand BackCommand
+        {
+            get => new RelayCommand((view) =>
+            {
+                IOperationService OperationService = PluginDIController.Kernel.Get<IOperationService>();
+                try
+                {
+                    WindowDIController.ShowActionSelectorView(OrderId);
+                }
+                catch (Exception exception)
+                {
+                    OperationService.AddErrorMessage(
+                            ClickPaymentViewModel.ErrorMessage,
+                            "GallanorPlugin",
+                            new TimeSpan?(TimeSpan.FromSeconds(10.0))
+                        );
+
+                    Logger.Error(exception, exception.Message);
+                }
+            }
+            );
+        }
+
+        /// <summary>
+        /// Leaves Logger and OrderId unset; only the Guid overload prepares the model for
+        /// PayCommand and BackCommand.
+        /// </summary>
+        public ClickPaymentViewModel()
+        {
+
+        }
+
+        public ClickPaymentViewModel(Guid orderId) : this()
+        {
+            this.Logger = LogDIController.GetLogger(nameof(ClickPaymentViewModel));
+
+            this.OrderId = orderId;
+
+            IOperationService OperationService = PluginDIController.Kernel.Get<IOperationService>();
+            Resto.Front.Api.Data.Orders.IOrder order = OperationService.GetOrderById(orderId);
+
+            // The order total is read once at construction and not refreshed if the order changes
+            // later.
+            this.Sum = order.ResultSum;
+        }
+    }
+}
