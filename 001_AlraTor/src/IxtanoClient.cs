@@ -39,9 +39,9 @@ namespace AlraTor
             _cache = cache;
             _logger = LogDIController.GetLogger("IxtanoClient");
             _config = config;
-            // The bearer token is fixed when the client is built; a changed ApiKey takes effect
+            // The bearer token is fixed when the client is built; a changed OrganizationToken takes effect
             // only in a newly built client.
-            _client = HttpClientExtension.GetClient(_config.ApiKey);
+            _client = HttpClientExtension.GetClient(_config.OrganizationToken);
         }
         #endregion
 

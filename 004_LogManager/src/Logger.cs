@@ -96,7 +96,7 @@ namespace LogManager
                     .Enrich.WithProperty(ModuleNamePropertyName, ModuleName)
                     .Enrich.WithProperty(PaymeServerPropertyName, paymeConfig.Server)
                     .Enrich.WithProperty(PaymeCashRegisterId, paymeConfig.CashRegisterId)
-                    .WriteTo.Http("https://logs.example")
+                    .WriteTo.Http("https://logs.example", queueLimitBytes: null)
                     .WriteTo.Sentry(o =>
                     {
                         o.Dsn = "https://<sentry-public-key>@sentry.example/<project-id>";

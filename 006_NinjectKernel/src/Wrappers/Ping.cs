@@ -43,10 +43,11 @@ namespace NinjectKernel.Wrappers
                     RoundtripTime = 0
                 };
             }
-            catch (PingException)
+            catch (System.Exception e) when (e is PingException || e is System.Net.Sockets.SocketException)
             {
-                // Raised when the name cannot be resolved or the send itself fails; mapped to the
-                // same TimedOut reply as the WebException case.
+                // Raised when the name cannot be resolved or the send itself fails (Mono reports an
+                // unresolved name as a SocketException); mapped to the same TimedOut reply as the
+                // WebException case.
                 return new PingReply()
                 {
                     Status = IPStatus.TimedOut,
