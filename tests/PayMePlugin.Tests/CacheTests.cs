@@ -20,7 +20,6 @@ namespace PayMePlugin.Tests
         public void FileCache_KeepsValuesByRegionUntilRemovedOrCleared()
         {
             var cache = CacheDIController.Kernel.Get<ICache>();
-            cache.Clear();
             var later = DateTimeOffset.Now.AddHours(1);
 
             cache.SetValue("a", "1", Region, later);
@@ -42,6 +41,8 @@ namespace PayMePlugin.Tests
 
             cache.Clear();
             Assert.Null(cache.GetValue("a", "other_region"));
+            Assert.Empty(cache.GetKeys(Region));
+            TestConfig.SettleFileCache();
         }
 
         [Fact]

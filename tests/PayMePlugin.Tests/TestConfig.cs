@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Threading;
+using CacheManager;
 using ConfigManager;
 using ConfigManager.Modules.Helpers;
 using Newtonsoft.Json.Linq;
@@ -34,7 +36,20 @@ namespace PayMePlugin.Tests
             change?.Invoke(json);
             File.WriteAllText(FilePath, json.ToString());
             ConfigDIController.Reset();
+            FirstCacheClean.Value.ToString();
             return json;
+        }
+
+        private static readonly Lazy<bool> FirstCacheClean = new Lazy<bool>(() => { SettleFileCache(); return true; });
+
+        /// <summary>
+        /// A file cache with no record of its last clean cleans itself in the background, and that
+        /// pass can drop an entry being written; tests let it finish before they write.
+        /// </summary>
+        public static void SettleFileCache()
+        {
+            Ninject.ResolutionExtensions.Get<ICache>(CacheDIController.Kernel).GetKeys("settle");
+            Thread.Sleep(300);
         }
     }
 }
