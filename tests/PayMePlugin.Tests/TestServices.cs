@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Net;
 using Newtonsoft.Json.Linq;
 using Services;
 
@@ -20,6 +21,26 @@ namespace PayMePlugin.Tests
         public static readonly Guid Cola = Guid.Parse("a1f5c2d4-0b1e-4f6a-9c3d-1e2f3a4b5c03");
         public static readonly Guid Napkins = Guid.Parse("a1f5c2d4-0b1e-4f6a-9c3d-1e2f3a4b5c04");
         public static readonly Guid Cheesecake = Guid.Parse("a1f5c2d4-0b1e-4f6a-9c3d-1e2f3a4b5c05");
+
+        /// <summary>The guest pays a PayMe receipt at the PayMe stand-in.</summary>
+        public static string PayMeReceipt(string receiptId)
+        {
+            using var web = new WebClient();
+            web.Headers["X-Auth"] = "cash-register:secret";
+            return web.UploadString("http://127.0.0.1:18801/api", new JObject
+            {
+                ["id"] = 1,
+                ["method"] = "receipts.pay",
+                ["params"] = new JObject { ["id"] = receiptId }
+            }.ToString());
+        }
+
+        /// <summary>The guest opens a Click pay link.</summary>
+        public static string OpenPayLink(string link)
+        {
+            using var web = new WebClient();
+            return web.DownloadString(link);
+        }
 
         /// <summary>The running stand-ins, with the menu data as the data file has it.</summary>
         public static StandIns Start()

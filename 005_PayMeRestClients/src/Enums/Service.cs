@@ -5,7 +5,7 @@ namespace PayMeRestClients.Enums
     /// </summary>
     public enum Service
     {
-        Payme = 0,
+        PayMe = 0,
         Click = 1
     }
 }
