@@ -37,7 +37,7 @@ namespace Workers
         private IAwaitingPayQueue AwaitingQueue => PayMeRestClients.ClientsDIController.Kernel.Get<IAwaitingPayQueue>();
         private IReceiptClient ReceiptClient => PayMeRestClients.ClientsDIController.Kernel.Get<IReceiptClient>();
         private IMerchantClient MerchantClient => PayMeRestClients.ClientsDIController.Kernel.Get<IMerchantClient>();
-        private AlraTor.IIxtanoClient IxtanoClient => AlraTor.Ninject.IxtanoDIController.Kernel.Get<AlraTor.IIxtanoClient>();
+        private AlraTor.IIxtanoClient IxtanoClient => AlraTor.Ninject.Modules.GetIxtanoClient.Client();
         private IOperationService OperationService => NinjectKernel.PluginDIController.Kernel.Get<IOperationService>();
 
         /// <summary>
@@ -158,7 +158,7 @@ namespace Workers
                             if (peek.AwaitDate <= DateTimeProvider.Now)
                             {
                                 //Если чек не оплачен.
-                                if (receiptClientStatus == ReceiptState.GettingError)
+                                if (receiptClientStatus == ReceiptState.Error)
                                 {
                                     var message = new StringBuilder()
                                        .AppendLine("Неудается получить статус оплаты заказа.")
@@ -217,7 +217,7 @@ namespace Workers
                                     Receipt cancelResponse = this.ReceiptClient.CancelReceipt(peek.ReceiptId);
 
                                     //Если отмена чека прошла успешно.
-                                    if (cancelResponse.State == ReceiptState.Unpaid || cancelResponse.State == ReceiptState.Processing)
+                                    if (cancelResponse.State == ReceiptState.Canceled || cancelResponse.State == ReceiptState.PendingCancellation)
                                     {
                                         if (isDelivery)
                                         {

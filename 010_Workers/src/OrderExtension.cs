@@ -16,7 +16,7 @@ namespace Workers
 {
     public static class OrderExtension
     {
-        private static readonly IIxtanoClient _client = IxtanoDIController.Kernel.Get<IIxtanoClient>();
+        private static readonly IIxtanoClient _client = AlraTor.Ninject.Modules.GetIxtanoClient.Client();
         /// <summary>
         /// Builds the fiscal request for a Click payment, or returns null when the current local
         /// time is outside every dine-in fiscal window.

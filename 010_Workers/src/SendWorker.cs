@@ -31,7 +31,7 @@ namespace Workers
         private ISendQueue SendQueue => ClientsDIController.Kernel.Get<ISendQueue>();
         private IReceiptClient ReceiptClient => ClientsDIController.Kernel.Get<IReceiptClient>();
         private ClickRestClients.IMerchantClient MerchantClient => ClientsDIController.Kernel.Get<ClickRestClients.IMerchantClient>();
-        private AlraTor.IIxtanoClient IxtanoClient => AlraTor.Ninject.IxtanoDIController.Kernel.Get<AlraTor.IIxtanoClient>();
+        private AlraTor.IIxtanoClient IxtanoClient => AlraTor.Ninject.Modules.GetIxtanoClient.Client();
         private Resto.Front.Api.IOperationService OperationService => NinjectKernel.PluginDIController.Kernel.Get<Resto.Front.Api.IOperationService>();
 
         public SendWorker(bool isRun = true) : base(nameof(SendWorker), TimeSpan.FromSeconds(1), isRun)

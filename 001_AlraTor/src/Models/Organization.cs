@@ -88,8 +88,8 @@ namespace AlraTor.Models
         public bool? KidsZone { get; set; }
 
         /// <summary>
-        /// The fiscal-time fields stay untyped objects and pass unchanged into OrganizationDto, so
-        /// their JSON shape is kept as received.
+        /// The delivery and pick-up fiscal-time fields stay untyped objects and pass unchanged into
+        /// OrganizationDto; the dine-in windows are read as a typed list.
         /// </summary>
         [JsonProperty("deliveryFiscalTimes")]
         public object DeliveryFiscalTimes { get; set; }
@@ -98,7 +98,7 @@ namespace AlraTor.Models
         public object PickUpFiscalTimes { get; set; }
 
         [JsonProperty("dineInFiscalTimes")]
-        public object DineInFiscalTimes { get; set; }
+        public List<FiscalTime> DineInFiscalTimes { get; set; }
 
         /// <summary>
         /// The day and night fields are untyped, so any JSON form the service sends deserializes
@@ -165,6 +165,6 @@ namespace AlraTor.Models
 
         public object PickUpFiscalTimes { get; set; }
 
-        public object DineInFiscalTimes { get; set; }
+        public List<FiscalTime> DineInFiscalTimes { get; set; }
     }
 }
