@@ -307,7 +307,7 @@ namespace Resto.Front.Api.InMemory
 
         public void Error(string message) => Add("ERROR", message);
 
-        public void Error(string message, Exception exception) => Add("ERROR", message + " " + exception?.Message);
+        public void Error(string message, Exception exception) => Add("ERROR", message + Environment.NewLine + exception);
 
         private void Add(string level, string message)
         {

@@ -60,7 +60,7 @@ namespace PayMePlugin.Views.ActionSelector {
             get {
                 return new RelayCommand((view) => {
                     _operationService.AddNotificationMessage(WithoutPaymeMessage,
-                       "GallanorPlugin", TimeSpan.FromSeconds(seconds: 5));
+                       "GallanorPlugin", TimeSpan.FromSeconds(5));
                     WindowDIController.GetViewController().CloseSession();
                 });
             }
@@ -78,7 +78,7 @@ namespace PayMePlugin.Views.ActionSelector {
                         // logged, and the session is left open.
                         if (_ping.Send(config.Server).Status != System.Net.NetworkInformation.IPStatus.Success) {
                             _operationService.AddErrorMessage(FailPaymeConnectionMessage,
-                                "GallanorPlugin", TimeSpan.FromSeconds(seconds: 10));
+                                "GallanorPlugin", TimeSpan.FromSeconds(10));
                             WindowDIController.GetViewController().CloseSession();
                         } else {
                             WindowDIController.ShowPayMePaymentView(OrderId);
@@ -103,7 +103,7 @@ namespace PayMePlugin.Views.ActionSelector {
                         // IClickConfig, and it shows the same PayMe wording when it fails.
                         if (_ping.Send(config.Server).Status != System.Net.NetworkInformation.IPStatus.Success) {
                             _operationService.AddErrorMessage(FailPaymeConnectionMessage,
-                                "GallanorPlugin", TimeSpan.FromSeconds(seconds: 10));
+                                "GallanorPlugin", TimeSpan.FromSeconds(10));
                             WindowDIController.GetViewController().CloseSession();
                         } else {
                             // Stays true only if every product item has fiscal data. Checking does
@@ -124,7 +124,7 @@ namespace PayMePlugin.Views.ActionSelector {
                                         } else {
                                             // Ikpu and PackageCode are checked separately, so a
                                             // product missing both opens two error views.
-                                            if (data.Ikpu == null) {
+                                            if (string.IsNullOrEmpty(data.Ikpu)) {
                                                 receiptFlag = false;
                                                 WindowDIController.ShowFiscalErrorView(
                                                     "Не указаны данные для данного заказа: ИКПУ", OrderId);

@@ -1,0 +1,7 @@
+namespace PayMePlugin.Views.ActionSelector {
+    /// <summary>
+    /// Интерфейс окна выбора способа оплаты
+    /// </summary>
+    public interface IActionSelectorView : IView {
+    }
+}

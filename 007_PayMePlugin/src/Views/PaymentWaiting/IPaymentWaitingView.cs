@@ -1,0 +1,7 @@
+namespace PayMePlugin.Views.PaymentWaiting {
+    /// <summary>
+    /// Интерфейс окна ожидания оплаты
+    /// </summary>
+    public interface IPaymentWaitingView : IView {
+    }
+}
