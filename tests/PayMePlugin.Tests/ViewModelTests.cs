@@ -71,10 +71,12 @@ namespace PayMePlugin.Tests
 
             new PayMePaymentViewModel(order.Id).PayCommand.Execute(null);
             new ClickPaymentViewModel(order.Id).PayCommand.Execute(null);
+            new ActionSelectorViewModel(order.Id).PayMeButtonCommand.Execute(null);
 
             Assert.False(SendQueue.Contains(order.Id));
             Assert.True(_front.Said(PayMePaymentViewModel.FailPaymeConnectionMessage));
             Assert.True(_front.Said(ClickPaymentViewModel.FailClickConnectionMessage));
+            Assert.True(_front.Said(ActionSelectorViewModel.FailPaymeConnectionMessage));
         }
 
         [Fact]
