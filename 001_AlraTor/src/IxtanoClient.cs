@@ -119,6 +119,7 @@ namespace AlraTor
                                         Name = p.Name,
                                         Ikpu = p.ClassCode != null ? product.ClassCode.ToString(): string.Empty,
                                         PackageCode = p.Barcode,           
+                                        Units = p.Units
                                     });
                                 });
 

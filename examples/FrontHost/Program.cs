@@ -58,6 +58,10 @@ namespace FrontHost
 
             // The front creates the plug-in class through its parameterless constructor.
             IFrontPlugin plugin = new PayMePlugin.Plugin();
+            // The cache folder is new, and the file cache's first clean runs in the background and
+            // can drop an entry written meanwhile; in the front the workers' first ticks come before
+            // a cashier can reach Pay, so here the folder is let settle first.
+            Thread.Sleep(TimeSpan.FromSeconds(2));
 
             // The cashier enters the guest's phone in the PayMe window and presses Pay. The window
             // itself can't be shown here (no WPF under Mono), so its view model is driven; the

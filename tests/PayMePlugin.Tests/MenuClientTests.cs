@@ -58,6 +58,7 @@ namespace PayMePlugin.Tests
             Assert.Equal("Margherita thin crust", thin.Name);
             Assert.Equal("4780000000028", thin.PackageCode);
             Assert.Equal("10202001001000000", thin.Ikpu);
+            Assert.Equal("1", thin.Units);
 
             Assert.Equal("Cheesecake", client.GetProduct(TestServices.Cheesecake).Name);
             Assert.Equal(string.Empty, client.GetProduct(TestServices.Napkins).Ikpu);
