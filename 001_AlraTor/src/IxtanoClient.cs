@@ -117,7 +117,7 @@ namespace AlraTor
                                     {
                                         Id = p.Id,
                                         Name = p.Name,
-                                        Ikpu = p.ClassCode != null ? product.ClassCode.ToString(): string.Empty,
+                                        Ikpu = p.ClassCode != null ? p.ClassCode.ToString(): string.Empty,
                                         PackageCode = p.Barcode,           
                                         Units = p.Units
                                     });
@@ -154,7 +154,7 @@ namespace AlraTor
                                             {
                                                 Id = p.Id,
                                                 Name = p.Name,
-                                                Ikpu = p.ClassCode != null ? product.ClassCode.ToString() : String.Empty,
+                                                Ikpu = p.ClassCode != null ? p.ClassCode.ToString() : String.Empty,
                                                 PackageCode = p.Barcode,
                                                 Units = p.Units
                                             });
@@ -296,9 +296,10 @@ namespace AlraTor
                 _cache.Remove(OrganizationsCacheKey);
                 _cache.Remove(ProductsCacheKey);
 
-                _cache.GetOrCreate(OrganizationsCacheKey, GetOrganizations);
-                _cache.GetOrCreate(ProductsCacheKey, GetMenuItems);
-                return true;
+                // A failed fetch leaves null, so the refresh is then reported as failed.
+                var organizations = _cache.GetOrCreate(OrganizationsCacheKey, GetOrganizations);
+                var products = _cache.GetOrCreate(ProductsCacheKey, GetMenuItems);
+                return organizations != null && products != null;
             }
             catch (Exception e)
             {

@@ -25,7 +25,7 @@ namespace CacheManager
             try
             {
                 var option = new MemoryCacheEntryOptions().SetAbsoluteExpiration(TimeSpan.FromHours(12));
-                _cache.Set(_key, value, option);
+                _cache.Set(_key, value(), option);
                 return true;
 
             }catch(Exception)

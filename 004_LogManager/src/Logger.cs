@@ -33,7 +33,9 @@ namespace LogManager
             // is resolved.
             IikoLogger = PluginDIController.Kernel.Get<ILog>();
             // Replaces the process-wide Serilog logger, so every resolved Logger overwrites it
-            // with one built from the config as it stands at that moment.
+            // with one built from the config as it stands at that moment; the previous one is
+            // flushed and disposed first.
+            Serilog.Log.CloseAndFlush();
             Serilog.Log.Logger = GetSerilogLogger();
         }
 

@@ -13,12 +13,14 @@ namespace NinjectKernel {
         public IKernel Kernel { get; private set; }
 
         public void ResetNinjectModule() {
+            Kernel?.Dispose();
             Kernel = new StandardKernel(_ninjectModule);
         }
 
         public void SetNinjectModule(NinjectModule ninjectModule) {
             // The passed module is not stored, so a later ResetNinjectModule returns to the T
             // module and Dispose never releases this one.
+            Kernel?.Dispose();
             Kernel = new StandardKernel(ninjectModule);
         }
 
@@ -35,6 +37,7 @@ namespace NinjectKernel {
             // Dispose releases it.
             if(!disposing)
                 return;
+            Kernel?.Dispose();
             _ninjectModule?.Dispose();
         }
 

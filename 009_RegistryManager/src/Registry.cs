@@ -40,13 +40,13 @@ namespace RegistryManager
             object result = null;
             using (RegistryKey masterKey = Microsoft.Win32.Registry.LocalMachine)
             {
-                // CreateSubKey opens the key writable and creates it if absent, so even a read
-                // needs write access to HKLM and can add the key.
-                using (RegistryKey subKey = masterKey.CreateSubKey(RegistryVersionControlSecondPath))
+                // OpenSubKey opens the key read-only and gives null when it is absent, so a read
+                // needs no write access and adds nothing.
+                using (RegistryKey subKey = masterKey.OpenSubKey(RegistryVersionControlSecondPath))
                 {
-                    // The second argument is the default, returned when the name is absent.
-                    result = subKey.GetValue(key, value);
-                    subKey.Flush();
+                    // The second argument is the default, returned when the name or the key is absent.
+                    result = subKey != null ? subKey.GetValue(key, value) : value;
+                    subKey?.Flush();
                 }
                 masterKey.Flush();
             }

@@ -20,6 +20,7 @@ using Resto.Front.Api.Data.Payments;
 using Resto.Front.Api.Exceptions;
 using Resto.Front.Api.UI;
 using System;
+using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using NinjectKernel.Wrappers;
@@ -130,8 +131,9 @@ namespace Workers
                             var credentials = this.OperationService.GetCredentials();
 
                             // The full result sum is charged as one payment item of the PayMe
-                            // type.
-                            editSession.AddPaymentItem(order.ResultSum, null, payMePaymentType, order);
+                            // type, unless an earlier tick submitted it before paying failed.
+                            if (!order.Payments.Any(item => item.Type.Id == payMePaymentType.Id))
+                                editSession.AddPaymentItem(order.ResultSum, null, payMePaymentType, order);
 
                             // Dequeued before submitting so a failure other than the one caught
                             // below does not pay the same order twice; that failure drops the
@@ -303,8 +305,10 @@ namespace Workers
                             var credentials = this.OperationService.GetCredentials();
 
                             // Paid with the Click payment type, though the variable keeps the
-                            // PayMe name.
-                            editSession.AddPaymentItem(order.ResultSum, null, payMePaymentType, order);
+                            // PayMe name; not added again when an earlier tick submitted it
+                            // before paying failed.
+                            if (!order.Payments.Any(item => item.Type.Id == payMePaymentType.Id))
+                                editSession.AddPaymentItem(order.ResultSum, null, payMePaymentType, order);
 
                             this.AwaitingQueue.Dequeue(order.Id);
 

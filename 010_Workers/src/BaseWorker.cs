@@ -93,16 +93,19 @@ namespace Workers
             try
             {
                 // When not parallel, a tick arriving while the previous one runs is skipped, not
-                // queued. The flag is a plain bool, so two ticks firing together can both pass
-                // this check.
-                if (_isParallelLocked)
+                // queued. The check and the set are taken under one lock, so two ticks firing
+                // together cannot both pass.
+                lock (Timer)
                 {
-                    return;
-                }
+                    if (_isParallelLocked)
+                    {
+                        return;
+                    }
 
-                if (!IsParallel)
-                {
-                    _isParallelLocked = true;
+                    if (!IsParallel)
+                    {
+                        _isParallelLocked = true;
+                    }
                 }
 
                 this.Elapsed();

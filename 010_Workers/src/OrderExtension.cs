@@ -46,7 +46,7 @@ namespace Workers
             {
                 var item = new FiscalRequest
                 {
-                    Cash = (int)order.ResultSum,
+                    Cash = order.ResultSum,
                     PaymentId = paymentId,
                     Items = new System.Collections.Generic.List<FiscalItem>()
                 };
@@ -65,7 +65,7 @@ namespace Workers
                             Units = product.Units.ToUlongTryParse(), 
                             PackageCode = product.PackageCode,
                             Price = (pr.ResultSum*100).ToUlongTryParse(),
-                            Amount = pr.Amount.ToUlongTryParse(), 
+                            Amount = (pr.Amount * 1000).ToUlongTryParse(), 
                             VAT = ((pr.ResultSum * 100) * pr.Product.TaxPercent / onePercents).ToUlongTryParse(),
                             VATPercent = pr.Product.TaxPercent.ToUInt32TryParse(),
                             CommissionInfo = new CommissionInfo()

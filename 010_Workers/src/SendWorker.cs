@@ -52,13 +52,12 @@ namespace Workers
             }
             catch (EntityNotFoundException)
             {
-                // The entry is not dequeued here, so a missing order is looked up again on every
-                // tick.
+                // The order is gone, so its entry is dropped and the entries after it go on.
+                SendQueue.Dequeue(sendOrder.OrderId);
                 return;
             }
 
-            // A null order is reported to staff and then dropped from the queue, unlike the
-            // exception path above.
+            // A null order is reported to staff and then dropped from the queue.
             if (order == null)
             {
                 var log = new StringBuilder()

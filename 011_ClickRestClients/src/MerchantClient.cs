@@ -111,7 +111,7 @@ namespace ClickRestClients
                     items = fiscalRequest.Items,
                     received_cash = 0,
                     received_card = 0,
-                    received_ecash = fiscalRequest.Cash * 100L
+                    received_ecash = (long)(fiscalRequest.Cash * 100)
                 });
 
                 return Execute(request).ErrorCode == 0;

@@ -96,6 +96,7 @@ namespace PayMePlugin.Tests
         {
             var services = TestServices.Start();
             var order = _front.AddOrder(new Order());
+            order.Items.Add(new OrderProductItem { Product = new Product { Id = TestServices.Cheesecake, TaxPercent = 12 }, Price = 28001, Amount = 0.5m });
             var merchant = ClientsDIController.Kernel.Get<IMerchantClient>();
             Assert.True(merchant.CreateInvoice("+998901234567", order.ResultSum, order.Id.ToString()));
             TestServices.OpenPayLink(merchant.GetPayLink(order.ResultSum, order.Id.ToString()));
@@ -113,10 +114,12 @@ namespace PayMePlugin.Tests
             while (!services.Click.FiscalSubmissions.Any(f => (int)f["payment_id"] == paymentId) && clock.Elapsed < TimeSpan.FromSeconds(10))
                 Thread.Sleep(50);
             var fiscal = services.Click.FiscalSubmissions.Single(f => (int)f["payment_id"] == paymentId);
+            Assert.Equal(10300050, (long)fiscal["received_ecash"]);
+            Assert.Equal(500, (int)fiscal["items"].Single(i => (string)i["SPIC"] == "10905001001000000")["Amount"]);
             var cola = fiscal["items"].Single(i => (string)i["SPIC"] == "02202001001000000");
             Assert.Equal("4780000000035", (string)cola["PackageCode"]);
             Assert.Equal(2, (int)cola["Units"]);
-            Assert.Equal(2, (int)cola["Amount"]);
+            Assert.Equal(2000, (int)cola["Amount"]);
             Assert.Equal(2400000, (long)cola["Price"]);
             Assert.Equal(288000, (long)cola["VAT"]);
             Assert.Equal("301234567", (string)cola["CommissionInfo"]["TIN"]);

@@ -70,6 +70,10 @@ namespace PayMePlugin.Tests
 
             cache.Remove("user_42");
             Assert.Null(cache.Get<string>(42, "user"));
+
+            // Create stores the factory's result, not the factory.
+            Assert.True(cache.Create(7, () => "made", "user"));
+            Assert.Equal("made", cache.Get<string>(7, "user"));
         }
     }
 }

@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using Moq;
 using Ninject;
 using PayMePlugin.Extensions;
 using PayMeRestClients;
 using PayMeRestClients.Queues;
+using Resto.Front.Api;
 using Resto.Front.Api.Data.Kitchen;
 using Resto.Front.Api.Data.Orders;
 using Resto.Front.Api.InMemory;
@@ -52,6 +55,41 @@ namespace PayMePlugin.Tests
             var kitchenOrder = _front.KitchenOrders.Single(k => k.BaseOrderId == paid.Id);
             Assert.All(kitchenOrder.Items.Cast<KitchenProductItem>(), item => Assert.Equal(KitchenOrderItemProcessingStatus.Processing1, item.ProcessingStatus));
             Assert.All(unpaid.Items, item => Assert.Equal(OrderItemStatus.Added, item.Status));
+        }
+
+        [Fact]
+        public void DoCooking_StartsCookingOfAHallOrderToo()
+        {
+            var order = _front.AddOrder(new Order());
+
+            order.DoCooking();
+
+            Assert.All(order.Items, item => Assert.Equal(OrderItemStatus.CookingStarted, item.Status));
+        }
+
+        [Fact]
+        public void KitchenScreenCooking_MovesEachSeparateModifierOfACompoundItemOnce()
+        {
+            IKitchenOrderModifierItem Modifier(bool separate = true) => Mock.Of<IKitchenOrderModifierItem>(m => m.IsSeparate == separate);
+            var common = Modifier();
+            var primary = Modifier();
+            var secondary = Modifier();
+            var notSeparate = Modifier(false);
+            var compound = Mock.Of<IKitchenOrderCompoundItem>(c =>
+                c.CommonModifiers == new List<IKitchenOrderModifierItem> { common, notSeparate } &&
+                c.PrimaryComponent.Modifiers == new List<IKitchenOrderModifierItem> { primary } &&
+                c.SecondaryComponent.Modifiers == new List<IKitchenOrderModifierItem> { secondary });
+            var order = _front.AddOrder(new Order());
+            var kitchenOrder = new KitchenOrder { BaseOrderId = order.Id, Items = new List<IKitchenOrderCookingItem> { compound } };
+            var operations = new Mock<IOperationService>();
+            operations.Setup(o => o.GetKitchenOrders()).Returns(new List<IKitchenOrder> { kitchenOrder });
+            PluginContext.Operations = operations.Object;
+
+            order.DoKitchenScreenCooking();
+
+            operations.Verify(o => o.ChangeKitchenOrderItemsProcessingStatus(kitchenOrder, kitchenOrder.Items,
+                It.Is<IReadOnlyList<IKitchenOrderModifierItem>>(m => m.SequenceEqual(new[] { common, primary, secondary })),
+                KitchenOrderItemProcessingStatus.Processing1));
         }
 
         [Fact]

@@ -46,6 +46,27 @@ namespace PayMePlugin.Tests
         }
 
         [Fact]
+        public void Logger_DisposesTheSerilogLoggerItReplaces()
+        {
+            TestConfig.Write();
+            var previous = new DisposableSink();
+            Serilog.Log.Logger = new Serilog.LoggerConfiguration().WriteTo.Sink(previous).CreateLogger();
+
+            LogDIController.GetLogger("LogTests");
+
+            Assert.True(previous.Disposed);
+        }
+
+        private class DisposableSink : Serilog.Core.ILogEventSink, IDisposable
+        {
+            public bool Disposed { get; private set; }
+
+            public void Emit(Serilog.Events.LogEvent logEvent) { }
+
+            public void Dispose() => Disposed = true;
+        }
+
+        [Fact]
         public void Logger_OutsideTheFront_WritesToTheConsole()
         {
             TestConfig.Write();

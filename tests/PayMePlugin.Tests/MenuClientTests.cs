@@ -68,6 +68,23 @@ namespace PayMePlugin.Tests
         }
 
         [Fact]
+        public void Crusts_CarryTheirOwnClassCodes()
+        {
+            var margherita = _services.Menu.Data.SelectToken("$.menus[0].products[0]");
+            margherita["crusts"]["products"][0]["classCode"] = "10202001002000000";
+            ((JObject)margherita).Remove("classCode");
+            var slice = Guid.NewGuid();
+            var cheesecake = _services.Menu.Data.SelectToken("$.menus[0].groups[0].products[0]");
+            cheesecake["crusts"] = new JObject { ["products"] = new JArray(new JObject { ["id"] = slice.ToString(), ["name"] = "Cheesecake slice", ["classCode"] = "10905001002000000" }), ["groups"] = new JArray() };
+
+            var client = GetIxtanoClient.Client();
+
+            Assert.Equal("10202001002000000", client.GetProduct(TestServices.MargheritaThin).Ikpu);
+            Assert.Equal(string.Empty, client.GetProduct(TestServices.Margherita).Ikpu);
+            Assert.Equal("10905001002000000", client.GetProduct(slice).Ikpu);
+        }
+
+        [Fact]
         public void GetProductsAndRandomProduct_ComeFromTheMenu()
         {
             var client = GetIxtanoClient.Client();
@@ -108,6 +125,7 @@ namespace PayMePlugin.Tests
 
             Assert.Throws<ArgumentNullException>(() => client.GetOrganization(TestServices.HostTerminalId));
             Assert.Null(client.GetRandomeProduct());
+            Assert.False(client.UpdateCache());
         }
     }
 }

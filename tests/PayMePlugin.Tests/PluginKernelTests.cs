@@ -38,8 +38,9 @@ namespace PayMePlugin.Tests
         public void ProblemChange_IsDetectedAgainstTheCachedFlag()
         {
             var delivery = _front.AddOrder(new DeliveryOrder());
-            // With nothing cached the previous state counts as a problem.
-            Assert.True(delivery.IsProblemChanged());
+            // With nothing cached the previous state counts as no problem.
+            Assert.False(delivery.IsProblemChanged());
+            Assert.True(_front.AddOrder(new DeliveryOrder { HasProblem = true }).IsProblemChanged());
 
             delivery.AddOrderProblemToCache();
             Assert.False(delivery.IsProblemChanged());

@@ -84,6 +84,27 @@ namespace PayMePlugin.Tests
         }
 
         [Fact]
+        public void Queues_KeepEntriesEnqueuedInTheSameTickInOrder()
+        {
+            var send = ClientsDIController.Kernel.Get<ISendQueue>();
+            var awaiting = ClientsDIController.Kernel.Get<IAwaitingPayQueue>();
+            var cooking = ClientsDIController.Kernel.Get<IDoCookingQueue>();
+
+            DateTimeProvider.SetCurent(DateTime.Now);
+            foreach (var id in _orders)
+            {
+                send.Enqueue(new SendData { OrderId = id });
+                awaiting.Enqueue(new AwaitingPayData { IikoOrderId = id });
+                cooking.Enqueue(new CookingOrderData { OrderId = id });
+            }
+            DateTimeProvider.ResetCurent();
+
+            Assert.Equal(_orders, _orders.Select(_ => send.Dequeue().OrderId));
+            Assert.Equal(_orders, _orders.Select(_ => awaiting.Dequeue().IikoOrderId));
+            Assert.Equal(_orders, _orders.Select(_ => cooking.Dequeue().OrderId));
+        }
+
+        [Fact]
         public void Queues_DropEntriesAfterThreeHours()
         {
             var send = ClientsDIController.Kernel.Get<ISendQueue>();

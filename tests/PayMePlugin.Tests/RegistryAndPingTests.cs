@@ -33,6 +33,31 @@ namespace PayMePlugin.Tests
         }
 
         [Fact]
+        public void Registry_ReadOfAnAbsentKey_GivesTheDefaultAndCreatesNothing()
+        {
+            const string path = @"SOFTWARE\WOW6432Node\CylaRioPluginVersionControl";
+            Registry.LocalMachine.DeleteSubKeyTree(path, false);
+
+            Assert.Equal("missing", RegistryDIController.Kernel.Get<IRegistry>().ReadRegistryValue("version", "missing"));
+            Assert.Null(Registry.LocalMachine.OpenSubKey(path));
+        }
+
+        [Fact]
+        public void DIController_DisposesItsKernel()
+        {
+            var controller = new DIController<EmptyModule>();
+
+            controller.Dispose();
+
+            Assert.True(controller.Kernel.IsDisposed);
+        }
+
+        private class EmptyModule : Ninject.Modules.NinjectModule
+        {
+            public override void Load() { }
+        }
+
+        [Fact]
         public void Ping_ReachesLoopbackAndReportsFailureAsTimedOut()
         {
             var ping = PluginDIController.Kernel.Get<IPing>();

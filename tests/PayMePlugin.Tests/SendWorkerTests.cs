@@ -28,6 +28,20 @@ namespace PayMePlugin.Tests
         }
 
         [Fact]
+        public void DeletedOrder_IsDroppedSoTheNextEntryIsSent()
+        {
+            SendQueue.Enqueue(new SendData { OrderId = Guid.NewGuid(), Phone = "+998901234567", Service = Service.PayMe });
+            var next = _front.AddOrder(new Order());
+            SendQueue.Enqueue(new SendData { OrderId = next.Id, Phone = "+998901234567", Service = Service.PayMe });
+
+            new SendWorker(isRun: false).Elapsed();
+            new SendWorker(isRun: false).Elapsed();
+
+            Assert.True(AwaitingQueue.Contains(next.Id));
+            Assert.Null(SendQueue.Peek());
+        }
+
+        [Fact]
         public void PayMe_HallOrder_CreatesReceiptSendsSmsPrintsQrAndAwaits()
         {
             var withPhone = _front.AddOrder(new Order());

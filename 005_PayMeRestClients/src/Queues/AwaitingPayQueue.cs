@@ -25,9 +25,12 @@ namespace PayMeRestClients.Queues
 
         public void Enqueue(AwaitingPayData awaitingData)
         {
-            // Two enqueues in the same tick share a key, and the later one overwrites the earlier.
+            // A key already taken within the same tick moves on by one tick, so no entry is
+            // overwritten.
             var enqueueTime = DateTimeProvider.Now;
-            var enqueueTicks = enqueueTime.Ticks.ToString();
+            var ticks = enqueueTime.Ticks;
+            while (Cache.Contains(ticks.ToString(), ModuleName)) ticks++;
+            var enqueueTicks = ticks.ToString();
             // Entries expire three hours after enqueue, so unpaid orders drop out without being
             // dequeued.
             var dequeueTicks = enqueueTime.AddHours(3);

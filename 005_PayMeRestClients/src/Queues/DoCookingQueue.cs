@@ -25,7 +25,11 @@ namespace PayMeRestClients.Queues
         public void Enqueue(CookingOrderData cookingOrderData)
         {
             var enqueueTime = DateTimeProvider.Now;
-            var enqueueTicks = enqueueTime.Ticks.ToString();
+            // A key already taken within the same tick moves on by one tick, so no entry is
+            // overwritten.
+            var ticks = enqueueTime.Ticks;
+            while (Cache.Contains(ticks.ToString(), ModuleName)) ticks++;
+            var enqueueTicks = ticks.ToString();
             // Entries expire three hours after enqueue.
             var dequeueTicks = enqueueTime.AddHours(3);
             Cache.SetValue(enqueueTicks, cookingOrderData.ToJson(Formatting.Indented), ModuleName, dequeueTicks);

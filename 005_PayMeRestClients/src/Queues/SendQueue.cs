@@ -27,10 +27,11 @@ namespace PayMeRestClients.Queues
         public void Enqueue(SendData sendData)
         {
             // The key is the tick count of the current time, so ordering keys numerically gives
-            // insertion order. Two enqueues within the same tick share a key, and the later one
-            // replaces the earlier.
+            // insertion order. A key already taken within the same tick moves on by one tick.
             var currentDate = DateTimeProvider.Now;
-            var currentTicks = currentDate.Ticks.ToString();
+            var ticks = currentDate.Ticks;
+            while (Cache.Contains(ticks.ToString(), ModuleName)) ticks++;
+            var currentTicks = ticks.ToString();
             var jsonSendData = sendData.ToJson(Formatting.Indented);
 
             // Entries expire three hours after they are enqueued and then drop out of every query.

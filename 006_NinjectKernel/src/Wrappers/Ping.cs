@@ -43,11 +43,11 @@ namespace NinjectKernel.Wrappers
                     RoundtripTime = 0
                 };
             }
-            catch (System.Exception e) when (e is PingException || e is System.Net.Sockets.SocketException)
+            catch (System.Exception e) when (e is PingException || e is System.Net.Sockets.SocketException || e is System.UriFormatException || e is System.ArgumentException)
             {
                 // Raised when the name cannot be resolved or the send itself fails (Mono reports an
-                // unresolved name as a SocketException); mapped to the same TimedOut reply as the
-                // WebException case.
+                // unresolved name as a SocketException), or when the string yields no host to ping;
+                // mapped to the same TimedOut reply as the WebException case.
                 return new PingReply()
                 {
                     Status = IPStatus.TimedOut,

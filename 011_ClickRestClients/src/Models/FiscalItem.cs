@@ -1,7 +1,7 @@
 namespace ClickRestClients.Models
 {
     /// <summary>
-    /// One sold item; Price and VAT are in tiyin.
+    /// One sold item; Price and VAT are in tiyin, Amount in thousandths of a unit.
     /// </summary>
     public class FiscalItem
     {

@@ -9,8 +9,8 @@ namespace ClickRestClients.Models
     {
         public long PaymentId { get; set; }
 
-        /// <summary>Sum received, in whole sums.</summary>
-        public int Cash { get; set; }
+        /// <summary>Sum received, in sums.</summary>
+        public decimal Cash { get; set; }
 
         public List<FiscalItem> Items { get; set; }
     }

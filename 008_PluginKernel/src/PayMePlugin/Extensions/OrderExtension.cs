@@ -204,12 +204,10 @@ namespace PayMePlugin.Extensions
                     // without common modifiers aborts the whole call.
                     if (compoundItem.CommonModifiers == null) return null;
 
-                    // The result is the secondary component's modifiers repeated once for each
-                    // common modifier and each primary modifier. The common and primary modifiers
-                    // themselves are never included.
+                    // The common modifiers, then those of the primary and the secondary component.
                     return compoundItem.CommonModifiers
-                        .SelectMany(сommonModifier => compoundItem.PrimaryComponent?.Modifiers ?? new List<IKitchenOrderModifierItem>())
-                        .SelectMany(сommonModifier => compoundItem.SecondaryComponent?.Modifiers ?? new List<IKitchenOrderModifierItem>());
+                        .Concat(compoundItem.PrimaryComponent?.Modifiers ?? new List<IKitchenOrderModifierItem>())
+                        .Concat(compoundItem.SecondaryComponent?.Modifiers ?? new List<IKitchenOrderModifierItem>());
                 }
 
                 // Any kitchen item that is neither a product nor a compound makes the whole
@@ -244,9 +242,7 @@ namespace PayMePlugin.Extensions
             if (orderCookingItems.Any()) operationService.PrintOrderItems(credentials, order, orderCookingItems);
 
             // After printing, the order is reloaded so that print times and statuses are current.
-            // The cast yields null for an order that is not a delivery, and the next step then
-            // fails on it.
-            order = operationService.GetOrders(false, false).Single(x => x.Id == order.Id) as IDeliveryOrder;
+            order = operationService.GetOrders(false, false).Single(x => x.Id == order.Id);
 
             // Cooking starts only for items that are printed, not yet started and no further than
             // PrintedNotCooking, so a repeated call does not restart them.

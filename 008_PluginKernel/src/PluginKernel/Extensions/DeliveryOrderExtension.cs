@@ -49,9 +49,9 @@ namespace PluginKernel.Extensions
 
             var cacheProvider = CacheDIController.Kernel.Get<ICache>();
 
-            // With no cached entry the previous state defaults to true. An order that has no
-            // problem is then reported as changed, while a problem order is not.
-            var orderProblemState = bool.Parse(cacheProvider.GetValue(order.Id.ToString(), OrderProblemRegionName) ?? "true");
+            // With no cached entry the order counts as having had no problem, so a new problem
+            // order is reported as changed, while a new order without one is not.
+            var orderProblemState = bool.Parse(cacheProvider.GetValue(order.Id.ToString(), OrderProblemRegionName) ?? "false");
 
             return orderProblemState != order.HasProblem;
         }
