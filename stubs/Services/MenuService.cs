@@ -1,4 +1,4 @@
-// Stand-in for the menu service that 001_AlraTor reads: the organization list and the menu list,
+// Stand-in for the menu service that AlraTor reads: the organization list and the menu list,
 // each behind a Bearer token, served from menu-data.json (or data handed in) held in memory.
 using System;
 using System.IO;
