@@ -12,6 +12,6 @@ namespace AlraTor
         ProductDto GetProduct(object id);
         bool CheckConfig();
         bool UpdateCache();
-        ProductDto GetRandomeProduct();
+        ProductDto GetRandomProduct();
     }
 }

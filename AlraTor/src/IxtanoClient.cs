@@ -252,7 +252,7 @@ namespace AlraTor
             throw new ArgumentNullException("cacheData", "Дынные для Организации не были получены из системы Беллиссимо");
         }
 
-        public ProductDto GetRandomeProduct()
+        public ProductDto GetRandomProduct()
         {
             try
             { 

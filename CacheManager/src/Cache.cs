@@ -31,14 +31,14 @@ namespace CacheManager
         public void Clear()
         {
             // Logs the folder so the affected cache location can be found.
-            var fileCache = Cache.GetFileCahe;
+            var fileCache = Cache.GetFileCache;
             fileCache.Clear();
             this.Logger.Info($"Call {nameof(this.Clear)}\nCacheDir:{fileCache.CacheDir}");
         }
 
         public void RemoveValue(string key, string region)
         {
-            var fileCache = Cache.GetFileCahe;
+            var fileCache = Cache.GetFileCache;
             fileCache.Remove(key, region);
             this.Logger.Info($"Call {nameof(this.RemoveValue)} with key:{key} region:{region}\nCacheDir:{fileCache.CacheDir}");
         }
@@ -46,12 +46,12 @@ namespace CacheManager
         public IEnumerable<string> GetKeys(string region)
         {
             // ToList returns a finished list, not a lazy sequence tied to this FileCache.
-            return Cache.GetFileCahe.GetKeys(region).ToList();
+            return Cache.GetFileCache.GetKeys(region).ToList();
         }
 
         public IDictionary<string, string> GetAll(string region)
         {
-            var fileCache = Cache.GetFileCahe;
+            var fileCache = Cache.GetFileCache;
             var keys = fileCache.GetKeys(region);
             // Values are cast with "as string", so a non-string value comes back as null.
             return fileCache.GetValues(keys, region).ToDictionary(i => i.Key, i => i.Value as string);
@@ -60,12 +60,12 @@ namespace CacheManager
         public string GetValue(string key, string region)
         {
             // Null when the key is absent. A non-string value returns its ToString().
-            return Cache.GetFileCahe.Get(key, region)?.ToString();
+            return Cache.GetFileCache.Get(key, region)?.ToString();
         }
 
         public void SetValue(string key, string value, string region, DateTimeOffset absoluteExpiration)
         {
-            var fileCache = Cache.GetFileCahe;
+            var fileCache = Cache.GetFileCache;
             fileCache.Set(key, value, absoluteExpiration, region);
             this.Logger.Info($"Call {nameof(this.SetValue)} with key:{key} value:{value} region:{region} {string.Format("{0}:{1}", nameof(absoluteExpiration), absoluteExpiration)}\nCacheDir:{fileCache.CacheDir}");
         }
@@ -75,14 +75,14 @@ namespace CacheManager
         /// </summary>
         public void DeleteValue(string key, string region)
         {
-            var fileCache = Cache.GetFileCahe;
+            var fileCache = Cache.GetFileCache;
             fileCache.Remove(key, region);
             this.Logger.Info($"Call {nameof(this.DeleteValue)} with key:{key} region:{region}\nCacheDir:{fileCache.CacheDir}");
         }
 
         public bool Contains(string key, string region)
         {
-            return Cache.GetFileCahe.Contains(key, region);
+            return Cache.GetFileCache.Contains(key, region);
         }
 
         #region Helpers
@@ -91,7 +91,7 @@ namespace CacheManager
         /// Each access builds a new FileCache rooted in plugin-cache next to the executing
         /// assembly, with a 30-day TimeSpan.
         /// </summary>
-        private static FileCache GetFileCahe => new FileCache(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), Cache.CacheFolderName), false, new TimeSpan(30, 0, 0, 0));
+        private static FileCache GetFileCache => new FileCache(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), Cache.CacheFolderName), false, new TimeSpan(30, 0, 0, 0));
 
         #endregion
     }

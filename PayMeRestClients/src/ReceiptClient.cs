@@ -50,7 +50,7 @@ namespace PayMeRestClients
                     .GetBody();
 
                 request.AddJsonBody(body);
-                var response = RestClient.Execute<PayMeResponce>(request, Logger);
+                var response = RestClient.Execute<PayMeResponse>(request, Logger);
                 // A response with no Data throws here and ends up as an Error receipt from the
                 // catch block.
                 return response.Data.Result.Receipt;
@@ -91,7 +91,7 @@ namespace PayMeRestClients
                     .GetBody();
 
                 request.AddJsonBody(body);
-                var response = RestClient.Execute<PayMeResponce>(request, Logger);
+                var response = RestClient.Execute<PayMeResponse>(request, Logger);
                 // Any exception, including a missing result, is reported as false.
                 return response.Data.Result.Success;
             }
@@ -121,7 +121,7 @@ namespace PayMeRestClients
                     .GetBody();
 
                 request.AddJsonBody(body);
-                var response = RestClient.Execute<PayMeResponce>(request, Logger);
+                var response = RestClient.Execute<PayMeResponse>(request, Logger);
                 // With no Data this returns null rather than an Error receipt, so callers must
                 // handle both.
                 return response.Data?.Result.Receipt;
@@ -165,7 +165,7 @@ namespace PayMeRestClients
                     .GetBody();
 
                 request.AddJsonBody(body);
-                var response = RestClient.Execute<PayMeResponce>(request, Logger);
+                var response = RestClient.Execute<PayMeResponse>(request, Logger);
                 return response.Data.Result.State;
             }
             catch (Exception e)
@@ -194,7 +194,7 @@ namespace PayMeRestClients
                     .GetBody();
 
                 request.AddJsonBody(body);
-                var response = RestClient.Execute<PayMeResponce>(request, Logger);
+                var response = RestClient.Execute<PayMeResponse>(request, Logger);
                 // Like CancelReceipt, this can return null as well as an Error receipt.
                 return response.Data?.Result.Receipt;
             }

@@ -22,9 +22,9 @@ namespace Workers
             }
         }
         /// <summary>
-        /// Despite the name it returns a signed int; text that does not parse gives 0.
+        /// Text that does not parse gives 0.
         /// </summary>
-        public static int ToUInt32TryParse(this object src)
+        public static int ToInt32TryParse(this object src)
         {
             try
             {
@@ -34,8 +34,8 @@ namespace Workers
                 }
 
                 // Parses the string form, so a decimal such as 12.00 does not parse and returns 0.
-                int.TryParse(src.ToString(), out int rezult);
-                return rezult;
+                int.TryParse(src.ToString(), out int result);
+                return result;
             }
             catch
             {

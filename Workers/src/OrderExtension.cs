@@ -67,7 +67,7 @@ namespace Workers
                             Price = (pr.ResultSum*100).ToUlongTryParse(),
                             Amount = (pr.Amount * 1000).ToUlongTryParse(), 
                             VAT = ((pr.ResultSum * 100) * pr.Product.TaxPercent / onePercents).ToUlongTryParse(),
-                            VATPercent = pr.Product.TaxPercent.ToUInt32TryParse(),
+                            VATPercent = pr.Product.TaxPercent.ToInt32TryParse(),
                             CommissionInfo = new CommissionInfo()
                             {
                                 TIN = organization.Inn

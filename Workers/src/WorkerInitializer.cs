@@ -31,7 +31,7 @@ namespace Workers
             // Workers are disposed in the order they were added here.
             _subscriptions = new CompositeDisposable
             {
-                new TimeToCoockingDetectWorker(isRun: true),
+                new TimeToCookingDetectWorker(isRun: true),
                 new SendWorker(isRun: true),
                 new AwaitingPayWorker(isRun: true),
                 new DoCookingWorker(isRun: true),

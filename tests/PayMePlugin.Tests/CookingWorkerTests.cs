@@ -37,7 +37,7 @@ namespace PayMePlugin.Tests
             var later = _front.AddOrder(new DeliveryOrder { ExpectedDeliverTime = DateTime.Now.AddHours(3) });
             var cookingQueue = ClientsDIController.Kernel.Get<IDoCookingQueue>();
 
-            new TimeToCoockingDetectWorker(isRun: false).Elapsed();
+            new TimeToCookingDetectWorker(isRun: false).Elapsed();
 
             Assert.True(cookingQueue.Contains(paid.Id));
             Assert.False(cookingQueue.Contains(unpaid.Id));

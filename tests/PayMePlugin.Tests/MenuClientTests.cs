@@ -93,7 +93,7 @@ namespace PayMePlugin.Tests
             var products = (List<ProductDto>)getProducts.Invoke(client, new object[] { new List<object> { TestServices.Cola, TestServices.Cheesecake.ToString() } });
 
             Assert.Equal(new[] { "Cheesecake", "Cola 0.5" }, products.Select(p => p.Name).OrderBy(n => n));
-            Assert.Contains(client.GetRandomeProduct().Id, new[] { TestServices.Margherita, TestServices.MargheritaThin, TestServices.Cola, TestServices.Napkins, TestServices.Cheesecake });
+            Assert.Contains(client.GetRandomProduct().Id, new[] { TestServices.Margherita, TestServices.MargheritaThin, TestServices.Cola, TestServices.Napkins, TestServices.Cheesecake });
         }
 
         [Fact]
@@ -124,7 +124,7 @@ namespace PayMePlugin.Tests
             var client = GetIxtanoClient.Client(Settings(token: "wrong"));
 
             Assert.Throws<ArgumentNullException>(() => client.GetOrganization(TestServices.HostTerminalId));
-            Assert.Null(client.GetRandomeProduct());
+            Assert.Null(client.GetRandomProduct());
             Assert.False(client.UpdateCache());
         }
     }

@@ -22,7 +22,7 @@ namespace PayMePlugin.Tests
             TestQueues.Clear();
         }
 
-        public void Dispose() => DateTimeProvider.ResetCurent();
+        public void Dispose() => DateTimeProvider.ResetCurrent();
 
         /// <summary>Enqueues the three orders a minute apart, oldest first.</summary>
         private void EnqueueAll(Action<Guid> enqueue)
@@ -30,10 +30,10 @@ namespace PayMePlugin.Tests
             var start = DateTime.Now.AddMinutes(-10);
             for (var i = 0; i < _orders.Length; i++)
             {
-                DateTimeProvider.SetCurent(start.AddMinutes(i));
+                DateTimeProvider.SetCurrent(start.AddMinutes(i));
                 enqueue(_orders[i]);
             }
-            DateTimeProvider.ResetCurent();
+            DateTimeProvider.ResetCurrent();
         }
 
         [Fact]
@@ -90,14 +90,14 @@ namespace PayMePlugin.Tests
             var awaiting = ClientsDIController.Kernel.Get<IAwaitingPayQueue>();
             var cooking = ClientsDIController.Kernel.Get<IDoCookingQueue>();
 
-            DateTimeProvider.SetCurent(DateTime.Now);
+            DateTimeProvider.SetCurrent(DateTime.Now);
             foreach (var id in _orders)
             {
                 send.Enqueue(new SendData { OrderId = id });
                 awaiting.Enqueue(new AwaitingPayData { IikoOrderId = id });
                 cooking.Enqueue(new CookingOrderData { OrderId = id });
             }
-            DateTimeProvider.ResetCurent();
+            DateTimeProvider.ResetCurrent();
 
             Assert.Equal(_orders, _orders.Select(_ => send.Dequeue().OrderId));
             Assert.Equal(_orders, _orders.Select(_ => awaiting.Dequeue().IikoOrderId));
@@ -111,13 +111,13 @@ namespace PayMePlugin.Tests
             var awaiting = ClientsDIController.Kernel.Get<IAwaitingPayQueue>();
             var cooking = ClientsDIController.Kernel.Get<IDoCookingQueue>();
 
-            DateTimeProvider.SetCurent(DateTime.Now.AddHours(-3).AddMinutes(-1));
+            DateTimeProvider.SetCurrent(DateTime.Now.AddHours(-3).AddMinutes(-1));
             send.Enqueue(new SendData { OrderId = _orders[0] });
             awaiting.Enqueue(new AwaitingPayData { IikoOrderId = _orders[0] });
             cooking.Enqueue(new CookingOrderData { OrderId = _orders[0] });
-            DateTimeProvider.SetCurent(DateTime.Now.AddHours(-2).AddMinutes(-50));
+            DateTimeProvider.SetCurrent(DateTime.Now.AddHours(-2).AddMinutes(-50));
             send.Enqueue(new SendData { OrderId = _orders[1] });
-            DateTimeProvider.ResetCurent();
+            DateTimeProvider.ResetCurrent();
 
             Assert.False(send.Contains(_orders[0]));
             Assert.False(awaiting.Contains(_orders[0]));

@@ -11,14 +11,14 @@ namespace PluginKernel.Providers
         /// <summary>
         /// Делегат управления текущим временем.
         /// </summary>
-        private static Func<DateTime> func_dateTimeNow = () => DateTime.Now;
+        private static Func<DateTime> _dateTimeNow = () => DateTime.Now;
         #endregion
 
         #region Properties
         /// <summary>
         /// Возвращает текущее время.
         /// </summary>
-        public static DateTime Now => func_dateTimeNow.Invoke();
+        public static DateTime Now => _dateTimeNow.Invoke();
         #endregion
 
         #region Methods
@@ -26,11 +26,11 @@ namespace PluginKernel.Providers
         /// Устанавливает текущее время.
         /// </summary>
         /// <param name="dateTime">Объект типа <see cref="DateTime">время</see>.</param>
-        public static DateTime SetCurent(DateTime dateTime)
+        public static DateTime SetCurrent(DateTime dateTime)
         {
             // The lambda captures a fixed value, so Now keeps returning this same moment until
-            // ResetCurent is called. This affects every cache expiry computed from Now.
-            func_dateTimeNow = () => dateTime;
+            // ResetCurrent is called. This affects every cache expiry computed from Now.
+            _dateTimeNow = () => dateTime;
 
             return Now;
         }
@@ -38,10 +38,10 @@ namespace PluginKernel.Providers
         /// <summary>
         /// Сбрасывает текущее время до времени сервера.
         /// </summary>
-        public static DateTime ResetCurent()
+        public static DateTime ResetCurrent()
         {
             // Restores reading the live system clock on every access.
-            func_dateTimeNow = () => DateTime.Now;
+            _dateTimeNow = () => DateTime.Now;
 
             return Now;
         }

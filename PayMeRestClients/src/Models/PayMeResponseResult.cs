@@ -5,7 +5,7 @@ namespace PayMeRestClients.Models
     /// <summary>
     /// Result payload. Which fields are filled depends on the method called.
     /// </summary>
-    public class PayMeResponceResult
+    public class PayMeResponseResult
     {
         public Receipt Receipt { get; set; }
 

@@ -17,11 +17,11 @@ namespace Workers
     /// Each second, finds open delivery orders due within the hour that still have uncooked items,
     /// and queues those allowed to cook.
     /// </summary>
-    public class TimeToCoockingDetectWorker : BaseWorker
+    public class TimeToCookingDetectWorker : BaseWorker
     {
         private IOperationService OperationService => NinjectKernel.PluginDIController.Kernel.Get<IOperationService>();
 
-        public TimeToCoockingDetectWorker(bool isRun = true) : base(nameof(TimeToCoockingDetectWorker), TimeSpan.FromSeconds(1), isRun)
+        public TimeToCookingDetectWorker(bool isRun = true) : base(nameof(TimeToCookingDetectWorker), TimeSpan.FromSeconds(1), isRun)
         {
         }
 
