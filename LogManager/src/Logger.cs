@@ -91,10 +91,10 @@ namespace LogManager
             // everything and only the till's log receives the message.
             if (pluginConfig.IsEnabledExtendedLogging)
             {
-                configuration.Enrich.WithProperty(ProjectPropertyName, "iiko-payme")
-                    .Enrich.WithProperty(SourcePropertyName, "plugin")
+                configuration.Enrich.WithProperty(ProjectPropertyName, Ci.ProjectName)
+                    .Enrich.WithProperty(SourcePropertyName, Ci.SourceName)
                     .Enrich.WithProperty(ReleasePropertyName, "1.1.0.613880498")
-                    .Enrich.WithProperty(ReleaseTypePropertyName, "dev")
+                    .Enrich.WithProperty(ReleaseTypePropertyName, Ci.ReleaseType)
                     .Enrich.WithProperty(ModuleNamePropertyName, ModuleName)
                     .Enrich.WithProperty(PaymeServerPropertyName, paymeConfig.Server)
                     .Enrich.WithProperty(PaymeCashRegisterId, paymeConfig.CashRegisterId)
@@ -104,16 +104,16 @@ namespace LogManager
                         o.Dsn = "https://<sentry-public-key>@sentry.example/<project-id>";
                         o.SendDefaultPii = true;
                         o.StackTraceMode = StackTraceMode.Enhanced;
-                        o.Environment = "dev";
+                        o.Environment = Ci.ReleaseType;
                         o.Release = "1.1.0.613880498";
                         // Only Warning and above reach Sentry, as events or breadcrumbs; Info goes
                         // only to the till log and the HTTP collector.
                         o.MinimumBreadcrumbLevel = Serilog.Events.LogEventLevel.Warning;
                         o.MinimumEventLevel = Serilog.Events.LogEventLevel.Warning;
-                        o.DefaultTags.Add(ProjectPropertyName, "iiko-payme");
-                        o.DefaultTags.Add(SourcePropertyName, "plugin");
+                        o.DefaultTags.Add(ProjectPropertyName, Ci.ProjectName);
+                        o.DefaultTags.Add(SourcePropertyName, Ci.SourceName);
                         o.DefaultTags.Add(ReleasePropertyName, "1.1.0.613880498");
-                        o.DefaultTags.Add(ReleaseTypePropertyName, "dev");
+                        o.DefaultTags.Add(ReleaseTypePropertyName, Ci.ReleaseType);
                         // ModuleName is read when the logger is built, so setting it after
                         // GetLogger still tags later messages.
                         o.DefaultTags.Add(ModuleNamePropertyName, ModuleName);

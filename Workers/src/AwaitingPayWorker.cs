@@ -86,7 +86,7 @@ namespace Workers
 
                 this.ReceiptClient.CancelReceipt(peek.ReceiptId);
 
-                PluginContext.Operations.AddErrorMessage(message, "GallanorPlugin", TimeSpan.FromSeconds(10));
+                PluginContext.Operations.AddErrorMessage(message, Ci.PluginName, TimeSpan.FromSeconds(10));
                 this.OperationService.Print(message);
 
                 this.AwaitingQueue.Dequeue(peek.IikoOrderId);
@@ -114,7 +114,7 @@ namespace Workers
                                 .AppendLine($"Номер заказа: {order.Number}. ")
                                 .AppendLine("Номер гостя: " + peek.Phone + ". ")
                                 .ToString();
-                            PluginContext.Operations.AddNotificationMessage(message, "GallanorPlugin", TimeSpan.FromSeconds(5));
+                            PluginContext.Operations.AddNotificationMessage(message, Ci.PluginName, TimeSpan.FromSeconds(5));
 
                             // For delivery the entry is removed and processing stops; no payment
                             // is added to the order.
@@ -147,7 +147,7 @@ namespace Workers
                             }
                             catch (Resto.Front.Api.Exceptions.EntityAlreadyInUseException e)
                             {
-                                this.OperationService.AddErrorMessage("Неудается оплатить заказ, пожалуйста закройте окно редактора текущего заказа.", "GallanorPlugin", TimeSpan.FromSeconds(10));
+                                this.OperationService.AddErrorMessage("Неудается оплатить заказ, пожалуйста закройте окно редактора текущего заказа.", Ci.PluginName, TimeSpan.FromSeconds(10));
                                 this.Logger.Error(e, "EntityAlreadyInUseException: Не удалось оплатить заказ.");
                                 this.AwaitingQueue.Enqueue(peek);
                             }
@@ -170,7 +170,7 @@ namespace Workers
                                        .AppendLine("Проверьте доступ к интернету или доступ к PayMe.")
                                        .ToString();
 
-                                    OperationService.AddErrorMessage(message, "GallanorPlugin", TimeSpan.FromSeconds(10));
+                                    OperationService.AddErrorMessage(message, Ci.PluginName, TimeSpan.FromSeconds(10));
                                     if (isDelivery)
                                     {
                                         OperationService.SetDeliveryProblem(message, order);
@@ -201,7 +201,7 @@ namespace Workers
                                             .AppendLine("Проверьте доступ к интернету. ")
                                             .ToString();
 
-                                        OperationService.AddErrorMessage(message, "GallanorPlugin", TimeSpan.FromSeconds(10));
+                                        OperationService.AddErrorMessage(message, Ci.PluginName, TimeSpan.FromSeconds(10));
                                         if (isDelivery)
                                         {
                                             OperationService.SetDeliveryProblem(message, order);
@@ -238,7 +238,7 @@ namespace Workers
                                             .AppendLine($"Номер гостя: {peek.Phone}.")
                                             .ToString();
 
-                                            PluginContext.Operations.AddErrorMessage(message, "GallanorPlugin", TimeSpan.FromSeconds(10));
+                                            PluginContext.Operations.AddErrorMessage(message, Ci.PluginName, TimeSpan.FromSeconds(10));
                                             this.OperationService.Print(message);
                                         }
 
@@ -291,7 +291,7 @@ namespace Workers
                                 });
                             }
 
-                            PluginContext.Operations.AddNotificationMessage(message, "GallanorPlugin", TimeSpan.FromSeconds(5));
+                            PluginContext.Operations.AddNotificationMessage(message, Ci.PluginName, TimeSpan.FromSeconds(5));
                             if (isDelivery)
                             {
                                 this.AwaitingQueue.Dequeue(order.Id);
@@ -319,7 +319,7 @@ namespace Workers
                             }
                             catch (Resto.Front.Api.Exceptions.EntityAlreadyInUseException e)
                             {
-                                this.OperationService.AddErrorMessage("Неудается оплатить заказ, пожалуйста закройте окно редактора текущего заказа.", "GallanorPlugin", TimeSpan.FromSeconds(10));
+                                this.OperationService.AddErrorMessage("Неудается оплатить заказ, пожалуйста закройте окно редактора текущего заказа.", Ci.PluginName, TimeSpan.FromSeconds(10));
                                 this.Logger.Error(e, "EntityAlreadyInUseException: Не удалось оплатить заказ.");
                                 this.AwaitingQueue.Enqueue(peek);
                             }
@@ -345,7 +345,7 @@ namespace Workers
                                        .AppendLine("3. Время одидания оплаты истекло (заказ не был олпачен).")
                                        .ToString();
 
-                                    OperationService.AddErrorMessage(message, "GallanorPlugin", TimeSpan.FromSeconds(10));
+                                    OperationService.AddErrorMessage(message, Ci.PluginName, TimeSpan.FromSeconds(10));
                                     if (isDelivery)
                                     {
                                         OperationService.SetDeliveryProblem(message, order);
@@ -377,7 +377,7 @@ namespace Workers
                                             .AppendLine("Проверьте доступ к интернету. ")
                                             .ToString();
 
-                                        OperationService.AddErrorMessage(message, "GallanorPlugin", TimeSpan.FromSeconds(10));
+                                        OperationService.AddErrorMessage(message, Ci.PluginName, TimeSpan.FromSeconds(10));
                                         if (isDelivery)
                                         {
                                             OperationService.SetDeliveryProblem(message, order);
@@ -409,7 +409,7 @@ namespace Workers
                                         .AppendLine($"Номер гостя: {peek.Phone}.")
                                         .ToString();
 
-                                        PluginContext.Operations.AddErrorMessage(message, "GallanorPlugin", TimeSpan.FromSeconds(10));
+                                        PluginContext.Operations.AddErrorMessage(message, Ci.PluginName, TimeSpan.FromSeconds(10));
                                         this.OperationService.Print(message);
                                     }
 

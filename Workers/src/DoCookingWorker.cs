@@ -1,3 +1,4 @@
+using ConfigManager;
 using Ninject;
 using PayMeRestClients.Queues;
 using PayMeRestClients.Queues.Models;
@@ -58,7 +59,7 @@ namespace Workers
                 }
                 catch (EntityAlreadyInUseException e)
                 {
-                    OperationService.AddErrorMessage("Неудается отправить доставку на готовку, пожалуйста закройте окно редактора.", "GallanorPlugin", TimeSpan.FromSeconds(10));
+                    OperationService.AddErrorMessage("Неудается отправить доставку на готовку, пожалуйста закройте окно редактора.", Ci.PluginName, TimeSpan.FromSeconds(10));
                     Logger.Error(e, "EntityAlreadyInUseException: Не удалось отправить заказ на готовку.");
                     // The order is open in an editor; re-queued so a later tick retries cooking.
                     this.DoCookingQueue.Enqueue(data);

@@ -60,7 +60,7 @@ namespace PayMePlugin.Views.ActionSelector {
             get {
                 return new RelayCommand((view) => {
                     _operationService.AddNotificationMessage(WithoutPaymeMessage,
-                       "GallanorPlugin", TimeSpan.FromSeconds(5));
+                       Ci.PluginName, TimeSpan.FromSeconds(5));
                     WindowDIController.GetViewController().CloseSession();
                 });
             }
@@ -78,13 +78,13 @@ namespace PayMePlugin.Views.ActionSelector {
                         // logged, and the session is left open.
                         if (_ping.Send(config.Server).Status != System.Net.NetworkInformation.IPStatus.Success) {
                             _operationService.AddErrorMessage(FailPaymeConnectionMessage,
-                                "GallanorPlugin", TimeSpan.FromSeconds(10));
+                                Ci.PluginName, TimeSpan.FromSeconds(10));
                             WindowDIController.GetViewController().CloseSession();
                         } else {
                             WindowDIController.ShowPayMePaymentView(OrderId);
                         }
                     } catch (Exception ex) {
-                        _operationService.AddErrorMessage(ErrorMessage, "GallanorPlugin", TimeSpan.FromSeconds(10));
+                        _operationService.AddErrorMessage(ErrorMessage, Ci.PluginName, TimeSpan.FromSeconds(10));
                         Logger.Error(ex, ex.Message);
                     }
                 });
@@ -103,7 +103,7 @@ namespace PayMePlugin.Views.ActionSelector {
                         // IClickConfig, and it shows the same PayMe wording when it fails.
                         if (_ping.Send(config.Server).Status != System.Net.NetworkInformation.IPStatus.Success) {
                             _operationService.AddErrorMessage(FailPaymeConnectionMessage,
-                                "GallanorPlugin", TimeSpan.FromSeconds(10));
+                                Ci.PluginName, TimeSpan.FromSeconds(10));
                             WindowDIController.GetViewController().CloseSession();
                         } else {
                             // Stays true only if every product item has fiscal data. Checking does
@@ -141,7 +141,7 @@ namespace PayMePlugin.Views.ActionSelector {
                                         // payment like missing data, but the loop goes on with the
                                         // rest of the items.
                                         receiptFlag = false;
-                                        _operationService.AddErrorMessage(ErrorMessage, "GallanorPlugin",
+                                        _operationService.AddErrorMessage(ErrorMessage, Ci.PluginName,
                                             TimeSpan.FromSeconds(10));
                                         Logger.Error(ex, ex.Message);
                                     }
@@ -155,7 +155,7 @@ namespace PayMePlugin.Views.ActionSelector {
                             }
                         }
                     } catch (Exception ex) {
-                        _operationService.AddErrorMessage(ErrorMessage, "GallanorPlugin", TimeSpan.FromSeconds(10));
+                        _operationService.AddErrorMessage(ErrorMessage, Ci.PluginName, TimeSpan.FromSeconds(10));
                         Logger.Error(ex, ex.Message);
                     }
                 });

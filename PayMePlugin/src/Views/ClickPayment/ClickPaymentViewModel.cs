@@ -32,8 +32,7 @@ namespace PayMePlugin.Views.ClickPayment
             "При работе c плагином Click произошла непредвиденная ошибка, пожалуйста обратитесь к техническому специалисту";
 
         /// <summary>
-        /// Local phone part without the "+998" prefix; the commands below use the literal 9 rather
-        /// than this constant.
+        /// Local phone part without the "+998" prefix.
         /// </summary>
         public const int PhoneNumberMaxSize = 9;
 
@@ -70,13 +69,13 @@ namespace PayMePlugin.Views.ClickPayment
                 new RelayCommand((num) =>
                 {
                     // The keypad sends each digit as the command parameter; the predicate stops
-                    // input at 9 characters.
+                    // input at PhoneNumberMaxSize characters.
                     Phone += num.ToString();
                     Console.WriteLine(Phone);
                 },
                 (num) =>
                 {
-                    return Phone.Length < 9;
+                    return Phone.Length < PhoneNumberMaxSize;
                 });
         }
 
@@ -127,7 +126,7 @@ namespace PayMePlugin.Views.ClickPayment
                     {
                         OperationService.AddErrorMessage(
                              ClickPaymentViewModel.FailClickConnectionMessage,
-                             "GallanorPlugin",
+                             Ci.PluginName,
                              new TimeSpan?(TimeSpan.FromSeconds(10.0))
                          );
 
@@ -166,7 +165,7 @@ namespace PayMePlugin.Views.ClickPayment
                         // view.
                         OperationService.AddNotificationMessage(
                             "Заказ отложен как требующий оплаты click",
-                            "GallanorPlugin",
+                            Ci.PluginName,
                             new TimeSpan?(TimeSpan.FromSeconds(5.0))
                         );
 
@@ -177,7 +176,7 @@ namespace PayMePlugin.Views.ClickPayment
                 {
                     OperationService.AddErrorMessage(
                             ClickPaymentViewModel.ErrorMessage,
-                            "GallanorPlugin",
+                            Ci.PluginName,
                             new TimeSpan?(TimeSpan.FromSeconds(10.0))
                         );
 
@@ -188,7 +187,7 @@ namespace PayMePlugin.Views.ClickPayment
             {
                 // Payment is allowed with either no number or a complete 9-digit one, never a
                 // partial number.
-                return Phone.Length == 9 || Phone.Length == 0;
+                return Phone.Length == PhoneNumberMaxSize || Phone.Length == 0;
             });
         }
 
@@ -205,7 +204,7 @@ namespace PayMePlugin.Views.ClickPayment
                 {
                     OperationService.AddErrorMessage(
                             ClickPaymentViewModel.ErrorMessage,
-                            "GallanorPlugin",
+                            Ci.PluginName,
                             new TimeSpan?(TimeSpan.FromSeconds(10.0))
                         );
 

@@ -31,8 +31,7 @@ namespace PayMePlugin.Views.PayMePayment
             "При работе c плагином PayMe произошла непредвиденная ошибка, пожалуйста обратитесь к техническому специалисту";
 
         /// <summary>
-        /// Local phone part without the "+998" prefix; the commands below use the literal 9 rather
-        /// than this constant.
+        /// Local phone part without the "+998" prefix.
         /// </summary>
         public const int PhoneNumberMaxSize = 9;
 
@@ -68,12 +67,12 @@ namespace PayMePlugin.Views.PayMePayment
             get =>
                 new RelayCommand((num) => {
                     // The keypad sends each digit as the command parameter; the predicate stops
-                    // input at 9 characters.
+                    // input at PhoneNumberMaxSize characters.
                     Phone += num.ToString();
                     Console.WriteLine(Phone);
                 },
                 (num) => {
-                    return Phone.Length < 9;
+                    return Phone.Length < PhoneNumberMaxSize;
                 });
         }
 
@@ -118,7 +117,7 @@ namespace PayMePlugin.Views.PayMePayment
                     {
                         OperationService.AddErrorMessage(
                              FailPaymeConnectionMessage,
-                             "GallanorPlugin",
+                             Ci.PluginName,
                              new TimeSpan?(TimeSpan.FromSeconds(10.0))
                          );
 
@@ -155,7 +154,7 @@ namespace PayMePlugin.Views.PayMePayment
 
                         OperationService.AddNotificationMessage(
                             "Заказ отложен как требующий оплаты PayMe",
-                            "GallanorPlugin",
+                            Ci.PluginName,
                             new TimeSpan?(TimeSpan.FromSeconds(5.0))
                         );
 
@@ -166,7 +165,7 @@ namespace PayMePlugin.Views.PayMePayment
                 {
                     OperationService.AddErrorMessage(
                             ErrorMessage,
-                            "GallanorPlugin",
+                            Ci.PluginName,
                             new TimeSpan?(TimeSpan.FromSeconds(10.0))
                         );
 
@@ -177,7 +176,7 @@ namespace PayMePlugin.Views.PayMePayment
             {
                 // Payment is allowed with either no number or a complete 9-digit one, never a
                 // partial number.
-                return Phone.Length == 9 || Phone.Length == 0;
+                return Phone.Length == PhoneNumberMaxSize || Phone.Length == 0;
             });
         }
 
@@ -193,7 +192,7 @@ namespace PayMePlugin.Views.PayMePayment
                 {
                     OperationService.AddErrorMessage(
                             ErrorMessage,
-                            "GallanorPlugin",
+                            Ci.PluginName,
                             new TimeSpan?(TimeSpan.FromSeconds(10.0))
                         );
 

@@ -1,3 +1,4 @@
+using ConfigManager;
 using LogManager;
 using Resto.Front.Api;
 using Resto.Front.Api.Data.Organization.Sections;
@@ -39,7 +40,7 @@ namespace PluginKernel.Extensions
             catch (AuthenticationException)
             {
                 LogDIController.GetLogger("Credentials getter").Warning("Cannot authenticate. Check pin for plugin user.");
-                PluginContext.Operations.AddErrorMessage("Не найдена учетная запись администратора для работы плагина PayMe.", "GallanorPlugin");
+                PluginContext.Operations.AddErrorMessage("Не найдена учетная запись администратора для работы плагина PayMe.", Ci.PluginName);
 
                 throw;
             }
@@ -62,13 +63,13 @@ namespace PluginKernel.Extensions
                 // does not count. First throws InvalidOperationException when none match, and that
                 // is caught below.
                 return operationService.GetPaymentTypes()
-                    .Where(i => i.Name.Equals("PayMe", StringComparison.OrdinalIgnoreCase))
+                    .Where(i => i.Name.Equals(Ci.PayMeTypesName, StringComparison.OrdinalIgnoreCase))
                     .First(i => i.Kind == Resto.Front.Api.Data.Payments.PaymentTypeKind.AccountReceivable);
             }
             catch (InvalidOperationException exception)
             {
                 LogDIController.GetLogger("PayMePaymentType getter").Error(exception, "PayMe payment type not found for the hall.");
-                PluginContext.Operations.AddErrorMessage("Не найден тип оплаты \"PayMe\" для работы с заказами из зала.", "GallanorPlugin");
+                PluginContext.Operations.AddErrorMessage("Не найден тип оплаты \"PayMe\" для работы с заказами из зала.", Ci.PluginName);
 
                 throw;
             }
@@ -90,13 +91,13 @@ namespace PluginKernel.Extensions
                 // The same rule applies to Click: the name must match and the kind must be
                 // AccountReceivable.
                 return operationService.GetPaymentTypes()
-                    .Where(i => i.Name.Equals("Click", StringComparison.OrdinalIgnoreCase))
+                    .Where(i => i.Name.Equals(Ci.ClickTypesName, StringComparison.OrdinalIgnoreCase))
                     .First(i => i.Kind == Resto.Front.Api.Data.Payments.PaymentTypeKind.AccountReceivable);
             }
             catch (InvalidOperationException exception)
             {
                 LogDIController.GetLogger("ClickPaymentType getter").Error(exception, "Click payment type not found for the hall.");
-                PluginContext.Operations.AddErrorMessage("Не найден тип оплаты \"Click\" для работы с заказами из зала.", "GallanorPlugin");
+                PluginContext.Operations.AddErrorMessage("Не найден тип оплаты \"Click\" для работы с заказами из зала.", Ci.PluginName);
 
                 throw;
             }
@@ -117,12 +118,12 @@ namespace PluginKernel.Extensions
             {
                 // Unlike the hall types, this call-center type is matched by name only, with no
                 // check on its kind.
-                return operationService.GetPaymentTypes().First(i => i.Name.Equals("Click КЦ", StringComparison.OrdinalIgnoreCase));
+                return operationService.GetPaymentTypes().First(i => i.Name.Equals(Ci.ClickCallCenterTypesName, StringComparison.OrdinalIgnoreCase));
             }
             catch (InvalidOperationException exception)
             {
                 LogDIController.GetLogger("CLickCallCenterPaymentType getter").Error(exception, "Click КЦ payment type not found for the call center.");
-                PluginContext.Operations.AddErrorMessage("Не найден тип оплаты \"Click КЦ\" для работы с заказами из колцентра.", "GallanorPlugin");
+                PluginContext.Operations.AddErrorMessage("Не найден тип оплаты \"Click КЦ\" для работы с заказами из колцентра.", Ci.PluginName);
 
                 throw;
             }
@@ -142,12 +143,12 @@ namespace PluginKernel.Extensions
             try
             {
                 // As with Click КЦ, only the name is checked here.
-                return operationService.GetPaymentTypes().First(i => i.Name.Equals("PayMe КЦ", StringComparison.OrdinalIgnoreCase));
+                return operationService.GetPaymentTypes().First(i => i.Name.Equals(Ci.PayMeCallCenterTypesName, StringComparison.OrdinalIgnoreCase));
             }
             catch (InvalidOperationException exception)
             {
                 LogDIController.GetLogger("PayMeCallCenterPaymentType getter").Error(exception, "PayMe КЦ payment type not found for the call center.");
-                PluginContext.Operations.AddErrorMessage("Не найден тип оплаты \"PayMe КЦ\" для работы с заказами из колцентра.", "GallanorPlugin");
+                PluginContext.Operations.AddErrorMessage("Не найден тип оплаты \"PayMe КЦ\" для работы с заказами из колцентра.", Ci.PluginName);
 
                 throw;
             }
@@ -180,7 +181,7 @@ namespace PluginKernel.Extensions
             catch (Exception exception)
             {
                 logger.Error(exception, $"Печать чека не доступна из-за ошибки. Ошибка: \"{exception.Message}\"");
-                operationService.AddErrorMessage($"Печать чека не доступна из-за ошибки. Ошибка: \"{exception.Message}\"", "GallanorPlugin", TimeSpan.FromSeconds(10));
+                operationService.AddErrorMessage($"Печать чека не доступна из-за ошибки. Ошибка: \"{exception.Message}\"", Ci.PluginName, TimeSpan.FromSeconds(10));
             }
         }
 
