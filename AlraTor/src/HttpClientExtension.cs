@@ -11,13 +11,13 @@ namespace AlraTor
         /// Sets only the bearer header; certificates are set to Manual and no base address is set,
         /// so callers pass absolute URLs.
         /// </summary>
-        public static HttpClient GetClient(string Bearer)
+        public static HttpClient GetClient(string bearer)
         {
             var client = new HttpClient(new HttpClientHandler 
             { 
                 ClientCertificateOptions = ClientCertificateOption.Manual
             });
-            client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Bearer);
+            client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", bearer);
             return client;
         }
     }

@@ -94,11 +94,11 @@ namespace AlraTor
                     throw new HttpRequestException(response.Content.ReadAsStringAsync().Result);
 
                var content = response.Content.ReadAsStringAsync().Result;
-               var Menus = JsonConvert.DeserializeObject<List<Menu>>(content);
+               var menus = JsonConvert.DeserializeObject<List<Menu>>(content);
                 var products = new  ConcurrentBag<ProductDto>();
-                // Menus are walked on up to 8 threads, so results go into a ConcurrentBag and
+                // The menus are walked on up to 8 threads, so results go into a ConcurrentBag and
                 // their order is not stable between calls.
-                Menus.AsParallel().WithDegreeOfParallelism(8).ForAll(menuItem =>
+                menus.AsParallel().WithDegreeOfParallelism(8).ForAll(menuItem =>
                 {
                     // Products and Groups are read without a null check; a menu missing either
                     // list throws, and the whole fetch returns null.
@@ -194,7 +194,7 @@ namespace AlraTor
         /// Ids are matched by their string forms, so a Guid or a string with the same text both
         /// match.
         /// </summary>
-        public OrganizationDto GetOrganization(object Id)
+        public OrganizationDto GetOrganization(object id)
         {
             var cacheData = _cache.GetOrCreate(OrganizationsCacheKey, GetOrganizations);
 
@@ -203,12 +203,7 @@ namespace AlraTor
             if(cacheData is null)
                 throw new ArgumentNullException("cacheData", "Дынные для организации не были получены из системы Беллиссимо");
 
-            var organization = cacheData?.FirstOrDefault(q => q.Id.ToString() == Id.ToString());
-
-            if (organization is null)
-                return null;
-
-            return organization;
+            return cacheData.FirstOrDefault(q => q.Id.ToString() == id.ToString());
         }
         public ProductDto GetProduct(object id)
         {
@@ -227,12 +222,7 @@ namespace AlraTor
             if (cacheData is null)
                 throw new ArgumentNullException("cacheData", "Дынные для позиций не были получены из системы Беллиссимо");
 
-            var product = cacheData?.FirstOrDefault(q => q.Id == productId);
-
-           if(product is null)
-                return null;
-
-            return product;
+            return cacheData.FirstOrDefault(q => q.Id == productId);
         }
         
         public List<ProductDto> GetProducts(List<object> listId)

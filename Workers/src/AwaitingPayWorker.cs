@@ -186,10 +186,10 @@ namespace Workers
                                 else
                                 {
                                     var pingClient = NinjectKernel.PluginDIController.Kernel.Get<IPing>();
-                                    IPayMeConfig Config = ConfigManager.ConfigDIController.Kernel.Get<IPayMeConfig>();
+                                    IPayMeConfig config = ConfigManager.ConfigDIController.Kernel.Get<IPayMeConfig>();
                                     // The ping separates a local network outage from a guest who
                                     // simply did not pay before the receipt is cancelled.
-                                    var ping = pingClient.Send(Config.Server);
+                                    var ping = pingClient.Send(config.Server);
 
                                     if (ping.Status != System.Net.NetworkInformation.IPStatus.Success)
                                     {
@@ -224,7 +224,7 @@ namespace Workers
                                         if (isDelivery)
                                         {
                                             var message = new StringBuilder()
-                                            .AppendLine($"Оплата в течение {Config.WaitingForPaymentInMinutes} мин. не прошла.")
+                                            .AppendLine($"Оплата в течение {config.WaitingForPaymentInMinutes} мин. не прошла.")
                                             .AppendLine($"Номер заказа: {order.Number}.")
                                             .AppendLine($"Свяжитесь с клиентом.")
                                             .ToString();
@@ -233,7 +233,7 @@ namespace Workers
                                         else
                                         {
                                             var message = new StringBuilder()
-                                            .AppendLine($"Оплата в течение {Config.WaitingForPaymentInMinutes} мин. не прошла.")
+                                            .AppendLine($"Оплата в течение {config.WaitingForPaymentInMinutes} мин. не прошла.")
                                             .AppendLine($"Номер заказа: {order.Number}.")
                                             .AppendLine($"Номер гостя: {peek.Phone}.")
                                             .ToString();
@@ -260,13 +260,13 @@ namespace Workers
             else if (peek.Service == Service.Click)
             {
                 // Click payments are looked up by the merchant transaction id as a string.
-                var receiptClientStatus = this.MerchantClient.GetPaymentStatus(peek.MerchantTransId.ToString());
+                var paymentStatus = this.MerchantClient.GetPaymentStatus(peek.MerchantTransId.ToString());
                 //Если чек оплачен.
-                switch (receiptClientStatus.PaymentStatus)
+                switch (paymentStatus.PaymentStatus)
                 {
                     case PaymentStatus.Confirmed: //If Paid Click 
                         {
-                            PayMePlugin.Extensions.OrderExtension.AddPaymentIdToCache(order, receiptClientStatus.PaymentId);
+                            PayMePlugin.Extensions.OrderExtension.AddPaymentIdToCache(order, paymentStatus.PaymentId);
                             var message = new StringBuilder()
                                 .AppendLine("Чек для номера был оплачен. ")
                                 .AppendLine($"Номер заказа: {order.Number}. ")
@@ -275,7 +275,7 @@ namespace Workers
                             
                             // Returns null outside the configured fiscal time windows, in which
                             // case no fiscal data is sent.
-                            FiscalRequest fiscal = order.ToFiscalRequest(receiptClientStatus.PaymentId, this.OperationService.GetHostTerminal().Id);
+                            FiscalRequest fiscal = order.ToFiscalRequest(paymentStatus.PaymentId, this.OperationService.GetHostTerminal().Id);
 
                             if (fiscal != null)
                             {
@@ -299,16 +299,15 @@ namespace Workers
                             }
 
                             //Автоматическая оплата
-                            var payMePaymentType = this.OperationService.GetClickPaymentType();
+                            var clickPaymentType = this.OperationService.GetClickPaymentType();
 
                             var editSession = OperationService.CreateEditSession();
                             var credentials = this.OperationService.GetCredentials();
 
-                            // Paid with the Click payment type, though the variable keeps the
-                            // PayMe name; not added again when an earlier tick submitted it
-                            // before paying failed.
-                            if (!order.Payments.Any(item => item.Type.Id == payMePaymentType.Id))
-                                editSession.AddPaymentItem(order.ResultSum, null, payMePaymentType, order);
+                            // Paid with the Click payment type; not added again when an earlier
+                            // tick submitted it before paying failed.
+                            if (!order.Payments.Any(item => item.Type.Id == clickPaymentType.Id))
+                                editSession.AddPaymentItem(order.ResultSum, null, clickPaymentType, order);
 
                             this.AwaitingQueue.Dequeue(order.Id);
 
@@ -331,7 +330,7 @@ namespace Workers
                             {
                                 // Still Waiting at the deadline is reported as a failed payment
                                 // and dropped; the Click payment is not cancelled here.
-                                if (receiptClientStatus.PaymentStatus == PaymentStatus.Waiting) //Waiting for Payment
+                                if (paymentStatus.PaymentStatus == PaymentStatus.Waiting) //Waiting for Payment
                                 {
 
                                     var message = new StringBuilder()

@@ -44,30 +44,30 @@ namespace Workers
             }
             if (useFiscal)
             {
-                var item = new FiscalRequest
+                var fiscalRequest = new FiscalRequest
                 {
                     Cash = order.ResultSum,
                     PaymentId = paymentId,
                     Items = new System.Collections.Generic.List<FiscalItem>()
                 };
 
-                foreach (var i in order.Items)
+                foreach (var orderItem in order.Items)
                 {
                     // Only product items are sent; other kinds of order item are left out.
-                    if (i is IOrderProductItem pr)
+                    if (orderItem is IOrderProductItem productItem)
                     {
-                        var product = _client.GetProduct(pr.Product.Id);
+                        var product = _client.GetProduct(productItem.Product.Id);
 
-                        item.Items.Add(new FiscalItem()
+                        fiscalRequest.Items.Add(new FiscalItem()
                         {
                             Name = product.Name,
                             SPIC = product.Ikpu,
                             Units = product.Units.ToUlongTryParse(), 
                             PackageCode = product.PackageCode,
-                            Price = (pr.ResultSum*100).ToUlongTryParse(),
-                            Amount = (pr.Amount * 1000).ToUlongTryParse(), 
-                            VAT = ((pr.ResultSum * 100) * pr.Product.TaxPercent / onePercents).ToUlongTryParse(),
-                            VATPercent = pr.Product.TaxPercent.ToInt32TryParse(),
+                            Price = (productItem.ResultSum*100).ToUlongTryParse(),
+                            Amount = (productItem.Amount * 1000).ToUlongTryParse(), 
+                            VAT = ((productItem.ResultSum * 100) * productItem.Product.TaxPercent / onePercents).ToUlongTryParse(),
+                            VATPercent = productItem.Product.TaxPercent.ToInt32TryParse(),
                             CommissionInfo = new CommissionInfo()
                             {
                                 TIN = organization.Inn
@@ -75,7 +75,7 @@ namespace Workers
                         });
                     }
                 }
-                return item;
+                return fiscalRequest;
             }
             else
             {

@@ -232,7 +232,7 @@ namespace Workers
             {
                 // One product unknown to the Ixtano client blocks the whole Click request. The
                 // loop still checks every item.
-                var sended = true;
+                var productsFound = true;
                 foreach (var item in order.Items)
                 {
                     if (item is IOrderProductItem productItem)
@@ -242,12 +242,12 @@ namespace Workers
                         
                         if (product == null)
                         {
-                            sended = false;
+                            productsFound = false;
                         }
                     }
                 }
 
-                if (sended)
+                if (productsFound)
                 {
                     // Отправить запрос на получение оплаты через Click
                     if (!string.IsNullOrWhiteSpace(sendOrder.Phone))

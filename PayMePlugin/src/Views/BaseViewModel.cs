@@ -28,7 +28,7 @@ namespace PayMePlugin.Views
         {
             // Raised with the caller's member name by default, so a setter that calls this with no
             // argument notifies its own property.
-            this.PropertyChanged?.Invoke((object) this, new System.ComponentModel.PropertyChangedEventArgs(prop));
+            this.PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(prop));
         }
 
         /// <summary>Hides the window, no closes it</summary>

@@ -23,7 +23,7 @@ namespace PayMePlugin.Views
                 // Close must run on the window's own UI thread, so it is marshalled through its
                 // dispatcher.
                 this._currentView.Dispatcher.Invoke(new Action(() => this._currentView.Close()));
-                this._currentView = (IView)null;
+                this._currentView = null;
                 Console.WriteLine("View switched");
             }
         }
@@ -33,11 +33,11 @@ namespace PayMePlugin.Views
         {
             // Clearing the generator first makes the dialog loop exit instead of opening another
             // view once the current one closes.
-            this._viewGenerator = (Func<IView>)null;
+            this._viewGenerator = null;
             if (this._currentView == null)
                 return;
             this._currentView.Dispatcher.Invoke(new Action(() => this._currentView.Close()));
-            this._currentView = (IView)null;
+            this._currentView = null;
         }
 
         /// <summary>Начать сессию</summary>
@@ -52,9 +52,9 @@ namespace PayMePlugin.Views
             do
             {
                 this._currentView = this._viewGenerator();
-                this._viewGenerator = (Func<IView>)null;
+                this._viewGenerator = null;
                 this._currentView.ShowDialog();
-                this._currentView = (IView)null;
+                this._currentView = null;
             }
             while (this._viewGenerator != null);
             Console.WriteLine("Session closed");

@@ -14,9 +14,7 @@ namespace PayMeRestClients.Extensions
             if (payMeConfig == null) throw new ArgumentNullException(nameof(payMeConfig));
 
             // Cash register id and password joined by a colon, for example "id:pwd".
-            string xAuth = payMeConfig.CashRegisterId + ":" + payMeConfig.CashRegisterPassword;
-
-            return xAuth;
+            return payMeConfig.CashRegisterId + ":" + payMeConfig.CashRegisterPassword;
         }
     }
 }

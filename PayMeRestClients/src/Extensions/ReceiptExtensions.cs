@@ -17,9 +17,8 @@ namespace PayMeRestClients.Extensions
             if (receipt == null) throw new ArgumentNullException(nameof(receipt));
 
             var payMeConfig = ConfigDIController.Kernel.Get<IPayMeConfig>();
-            var uriMyServer = new Uri(payMeConfig.Server);
-            var strgPayMeReceipt = receipt.Id;
-            var linkPayMeReceipt = uriMyServer.Scheme + "://" + uriMyServer.Authority + "/" + strgPayMeReceipt;
+            var serverUri = new Uri(payMeConfig.Server);
+            var linkPayMeReceipt = serverUri.Scheme + "://" + serverUri.Authority + "/" + receipt.Id;
 
             Console.WriteLine(linkPayMeReceipt);
 

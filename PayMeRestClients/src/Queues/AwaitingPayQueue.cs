@@ -33,8 +33,8 @@ namespace PayMeRestClients.Queues
             var enqueueTicks = ticks.ToString();
             // Entries expire three hours after enqueue, so unpaid orders drop out without being
             // dequeued.
-            var dequeueTicks = enqueueTime.AddHours(3);
-            Cache.SetValue(enqueueTicks, awaitingData.ToJson(Formatting.Indented), ModuleName, dequeueTicks);
+            var expiration = enqueueTime.AddHours(3);
+            Cache.SetValue(enqueueTicks, awaitingData.ToJson(Formatting.Indented), ModuleName, expiration);
         }
 
         public AwaitingPayData Peek()
@@ -72,11 +72,11 @@ namespace PayMeRestClients.Queues
                 if (keys != null && keys.Any())
                 {
                     var min = keys.Min().ToString();
-                    var dr = Peek();
+                    var data = Peek();
                     // Removes the oldest key; if that key held a blank value, the item returned is
                     // not the one removed.
                     Cache.RemoveValue(min, ModuleName);
-                    return dr;
+                    return data;
                 }
 
                 return null;

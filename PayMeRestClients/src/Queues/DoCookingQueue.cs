@@ -31,8 +31,8 @@ namespace PayMeRestClients.Queues
             while (Cache.Contains(ticks.ToString(), ModuleName)) ticks++;
             var enqueueTicks = ticks.ToString();
             // Entries expire three hours after enqueue.
-            var dequeueTicks = enqueueTime.AddHours(3);
-            Cache.SetValue(enqueueTicks, cookingOrderData.ToJson(Formatting.Indented), ModuleName, dequeueTicks);
+            var expiration = enqueueTime.AddHours(3);
+            Cache.SetValue(enqueueTicks, cookingOrderData.ToJson(Formatting.Indented), ModuleName, expiration);
         }
 
         public CookingOrderData Peek()
@@ -57,9 +57,9 @@ namespace PayMeRestClients.Queues
                 if (keys != null && keys.Any())
                 {
                     var min = keys.Min().ToString();
-                    var dr = Peek();
+                    var data = Peek();
                     Cache.RemoveValue(min, ModuleName);
-                    return dr;
+                    return data;
                 }
 
                 return null;

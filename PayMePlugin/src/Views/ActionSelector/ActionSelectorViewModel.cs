@@ -109,7 +109,7 @@ namespace PayMePlugin.Views.ActionSelector {
                             // Stays true only if every product item has fiscal data. Checking does
                             // not stop at the first failure, so one order can open several fiscal
                             // error views.
-                            var receiptFlag = true;
+                            var hasFiscalData = true;
                             foreach (var item in _operationService.GetOrderById(OrderId).Items) {
                                 // Only product items are checked; other kinds of order item are
                                 // skipped and cannot block payment.
@@ -117,7 +117,7 @@ namespace PayMePlugin.Views.ActionSelector {
                                     try {
                                         var data = _ixtanoClient.GetProduct(product.Product.Id);
                                         if (data == null) {
-                                            receiptFlag = false;
+                                            hasFiscalData = false;
                                             WindowDIController.ShowFiscalErrorView(
                                                 "Не указаны данные для данного заказа: ИКПУ, код упаковки продукта",
                                                 OrderId);
@@ -125,12 +125,12 @@ namespace PayMePlugin.Views.ActionSelector {
                                             // Ikpu and PackageCode are checked separately, so a
                                             // product missing both opens two error views.
                                             if (string.IsNullOrEmpty(data.Ikpu)) {
-                                                receiptFlag = false;
+                                                hasFiscalData = false;
                                                 WindowDIController.ShowFiscalErrorView(
                                                     "Не указаны данные для данного заказа: ИКПУ", OrderId);
                                             }
                                             if (data.PackageCode == null) {
-                                                receiptFlag = false;
+                                                hasFiscalData = false;
                                                 WindowDIController.ShowFiscalErrorView(
                                                     "Не указаны данные для данного заказа: код упаковки продукта",
                                                     OrderId);
@@ -140,7 +140,7 @@ namespace PayMePlugin.Views.ActionSelector {
                                         // A lookup failure for one product blocks the Click
                                         // payment like missing data, but the loop goes on with the
                                         // rest of the items.
-                                        receiptFlag = false;
+                                        hasFiscalData = false;
                                         _operationService.AddErrorMessage(ErrorMessage, Ci.PluginName,
                                             TimeSpan.FromSeconds(10));
                                         Logger.Error(ex, ex.Message);
@@ -150,7 +150,7 @@ namespace PayMePlugin.Views.ActionSelector {
 
                             // An order with no product items passes with the flag still true and
                             // goes straight to the Click payment view.
-                            if (receiptFlag) {
+                            if (hasFiscalData) {
                                 WindowDIController.ShowClickPaymentView(OrderId);
                             }
                         }
@@ -177,9 +177,9 @@ namespace PayMePlugin.Views.ActionSelector {
                     .Get<IOperationService>();
             _ping = PluginDIController.Kernel
                     .Get<IPing>();
-            // Client from GetIxtanoClient, built with a null argument; the other services come
-            // from the plugin kernel.
-            _ixtanoClient = GetIxtanoClient.Client(null);
+            // Client from GetIxtanoClient, built with the registered config; the other services
+            // come from the plugin kernel.
+            _ixtanoClient = GetIxtanoClient.Client();
             OrderId = orderId;
         }
         #endregion Конструкторы

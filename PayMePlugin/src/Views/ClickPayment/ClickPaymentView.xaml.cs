@@ -25,7 +25,7 @@ namespace PayMePlugin.Views.ClickPayment
         {
             // Show is dispatched to the window's thread so Popup can be called from background
             // threads; failures are logged, not thrown.
-            ILogger Logger = LogDIController.GetLogger(nameof(ClickPaymentView));
+            ILogger logger = LogDIController.GetLogger(nameof(ClickPaymentView));
             try
             {
                 this.Dispatcher.Invoke(
@@ -37,7 +37,7 @@ namespace PayMePlugin.Views.ClickPayment
             }
             catch (Exception e)
             {
-                Logger.Error(e, e.Message);
+                logger.Error(e, e.Message);
             }
         }
 

@@ -114,7 +114,7 @@ namespace PayMePlugin.Views.ClickPayment
 
             get => new RelayCommand((view) =>
             {
-                IOperationService OperationService = PluginDIController.Kernel.Get<IOperationService>();
+                IOperationService operationService = PluginDIController.Kernel.Get<IOperationService>();
                 IClickConfig clickConfig = ConfigDIController.Kernel.Get<IClickConfig>();
                 IPing pingService = PluginDIController.Kernel.Get<IPing>();
                 try
@@ -124,10 +124,10 @@ namespace PayMePlugin.Views.ClickPayment
                     // 10-second error.
                     if (pingService.Send(clickConfig.Server).Status != System.Net.NetworkInformation.IPStatus.Success)
                     {
-                        OperationService.AddErrorMessage(
+                        operationService.AddErrorMessage(
                              ClickPaymentViewModel.FailClickConnectionMessage,
                              Ci.PluginName,
-                             new TimeSpan?(TimeSpan.FromSeconds(10.0))
+                             TimeSpan.FromSeconds(10)
                          );
 
                         WindowDIController.ShowActionSelectorView(OrderId);
@@ -138,8 +138,8 @@ namespace PayMePlugin.Views.ClickPayment
                         // gets the prefix, e.g. "901234567" becomes "+998901234567".
                         if (_phone.Length == 0)
                         {
-                            ISendQueue ClickPaymentsQueue = ClientsDIController.Kernel.Get<ISendQueue>();
-                            ClickPaymentsQueue.Enqueue(
+                            ISendQueue sendQueue = ClientsDIController.Kernel.Get<ISendQueue>();
+                            sendQueue.Enqueue(
                                 new SendData
                                 {
                                     OrderId = OrderId,
@@ -150,8 +150,8 @@ namespace PayMePlugin.Views.ClickPayment
                         }
                         else
                         {
-                            ISendQueue ClickPaymentsQueue = ClientsDIController.Kernel.Get<ISendQueue>();
-                            ClickPaymentsQueue.Enqueue(
+                            ISendQueue sendQueue = ClientsDIController.Kernel.Get<ISendQueue>();
+                            sendQueue.Enqueue(
                                 new SendData
                                 {
                                     OrderId = OrderId,
@@ -163,10 +163,10 @@ namespace PayMePlugin.Views.ClickPayment
 
                         // The order is only queued here; payment itself is awaited on the waiting
                         // view.
-                        OperationService.AddNotificationMessage(
+                        operationService.AddNotificationMessage(
                             "Заказ отложен как требующий оплаты click",
                             Ci.PluginName,
-                            new TimeSpan?(TimeSpan.FromSeconds(5.0))
+                            TimeSpan.FromSeconds(5)
                         );
 
                         WindowDIController.ShowPaymentWaitingView(OrderId);
@@ -174,10 +174,10 @@ namespace PayMePlugin.Views.ClickPayment
                 }
                 catch (Exception exception)
                 {
-                    OperationService.AddErrorMessage(
+                    operationService.AddErrorMessage(
                             ClickPaymentViewModel.ErrorMessage,
                             Ci.PluginName,
-                            new TimeSpan?(TimeSpan.FromSeconds(10.0))
+                            TimeSpan.FromSeconds(10)
                         );
 
                     Logger.Error(exception, exception.Message);
@@ -195,17 +195,17 @@ namespace PayMePlugin.Views.ClickPayment
         {
             get => new RelayCommand((view) =>
             {
-                IOperationService OperationService = PluginDIController.Kernel.Get<IOperationService>();
+                IOperationService operationService = PluginDIController.Kernel.Get<IOperationService>();
                 try
                 {
                     WindowDIController.ShowActionSelectorView(OrderId);
                 }
                 catch (Exception exception)
                 {
-                    OperationService.AddErrorMessage(
+                    operationService.AddErrorMessage(
                             ClickPaymentViewModel.ErrorMessage,
                             Ci.PluginName,
-                            new TimeSpan?(TimeSpan.FromSeconds(10.0))
+                            TimeSpan.FromSeconds(10)
                         );
 
                     Logger.Error(exception, exception.Message);
@@ -229,8 +229,8 @@ namespace PayMePlugin.Views.ClickPayment
 
             this.OrderId = orderId;
 
-            IOperationService OperationService = PluginDIController.Kernel.Get<IOperationService>();
-            Resto.Front.Api.Data.Orders.IOrder order = OperationService.GetOrderById(orderId);
+            IOperationService operationService = PluginDIController.Kernel.Get<IOperationService>();
+            Resto.Front.Api.Data.Orders.IOrder order = operationService.GetOrderById(orderId);
 
             // The order total is read once at construction and not refreshed if the order changes
             // later.

@@ -23,7 +23,7 @@ namespace PayMePlugin.Views.PayMePayment
         {
             // Show is dispatched to the window's thread so Popup can be called from background
             // threads; failures are logged, not thrown.
-            ILogger Logger = LogDIController.GetLogger(nameof(PayMePaymentView));
+            ILogger logger = LogDIController.GetLogger(nameof(PayMePaymentView));
             try
             {
                 this.Dispatcher.Invoke(
@@ -35,7 +35,7 @@ namespace PayMePlugin.Views.PayMePayment
             }
             catch (Exception e)
             {
-                Logger.Error(e, e.Message);
+                logger.Error(e, e.Message);
             }
         }
 

@@ -105,7 +105,7 @@ namespace PayMePlugin.Views.PayMePayment
         public RelayCommand PayCommand
         {
             get => new RelayCommand((view) => {
-                IOperationService OperationService = PluginDIController.Kernel.Get<IOperationService>();
+                IOperationService operationService = PluginDIController.Kernel.Get<IOperationService>();
                 IPayMeConfig payMeConfig = ConfigDIController.Kernel.Get<IPayMeConfig>();
                 IPing pingService = PluginDIController.Kernel.Get<IPing>();
                 try
@@ -115,10 +115,10 @@ namespace PayMePlugin.Views.PayMePayment
                     // 10-second error.
                     if (pingService.Send(payMeConfig.Server).Status != System.Net.NetworkInformation.IPStatus.Success)
                     {
-                        OperationService.AddErrorMessage(
+                        operationService.AddErrorMessage(
                              FailPaymeConnectionMessage,
                              Ci.PluginName,
-                             new TimeSpan?(TimeSpan.FromSeconds(10.0))
+                             TimeSpan.FromSeconds(10)
                          );
 
                         WindowDIController.ShowActionSelectorView(OrderId);
@@ -129,8 +129,8 @@ namespace PayMePlugin.Views.PayMePayment
                         // gets the prefix, e.g. "901234567" becomes "+998901234567".
                         if (_phone.Length == 0)
                         {
-                            ISendQueue PayMePaymentsQueue = ClientsDIController.Kernel.Get<ISendQueue>();
-                            PayMePaymentsQueue.Enqueue(
+                            ISendQueue sendQueue = ClientsDIController.Kernel.Get<ISendQueue>();
+                            sendQueue.Enqueue(
                                 new SendData
                                 {
                                     OrderId = OrderId,
@@ -141,8 +141,8 @@ namespace PayMePlugin.Views.PayMePayment
                         }
                         else
                         {
-                            ISendQueue PayMePaymentsQueue = ClientsDIController.Kernel.Get<ISendQueue>();
-                            PayMePaymentsQueue.Enqueue(
+                            ISendQueue sendQueue = ClientsDIController.Kernel.Get<ISendQueue>();
+                            sendQueue.Enqueue(
                                 new SendData
                                 {
                                     OrderId = OrderId,
@@ -152,10 +152,10 @@ namespace PayMePlugin.Views.PayMePayment
                             );
                         }
 
-                        OperationService.AddNotificationMessage(
+                        operationService.AddNotificationMessage(
                             "Заказ отложен как требующий оплаты PayMe",
                             Ci.PluginName,
-                            new TimeSpan?(TimeSpan.FromSeconds(5.0))
+                            TimeSpan.FromSeconds(5)
                         );
 
                         WindowDIController.ShowPaymentWaitingView(OrderId);
@@ -163,10 +163,10 @@ namespace PayMePlugin.Views.PayMePayment
                 }
                 catch (Exception exception)
                 {
-                    OperationService.AddErrorMessage(
+                    operationService.AddErrorMessage(
                             ErrorMessage,
                             Ci.PluginName,
-                            new TimeSpan?(TimeSpan.FromSeconds(10.0))
+                            TimeSpan.FromSeconds(10)
                         );
 
                     Logger.Error(exception, exception.Message);
@@ -183,17 +183,17 @@ namespace PayMePlugin.Views.PayMePayment
         public RelayCommand BackCommand
         {
             get => new RelayCommand((view) => {
-                IOperationService OperationService = PluginDIController.Kernel.Get<IOperationService>();
+                IOperationService operationService = PluginDIController.Kernel.Get<IOperationService>();
                 try
                 {
                     WindowDIController.ShowActionSelectorView(OrderId);
                 }
                 catch (Exception exception)
                 {
-                    OperationService.AddErrorMessage(
+                    operationService.AddErrorMessage(
                             ErrorMessage,
                             Ci.PluginName,
-                            new TimeSpan?(TimeSpan.FromSeconds(10.0))
+                            TimeSpan.FromSeconds(10)
                         );
 
                     Logger.Error(exception, exception.Message);
@@ -217,8 +217,8 @@ namespace PayMePlugin.Views.PayMePayment
 
             this.OrderId = orderId;
 
-            IOperationService OperationService = PluginDIController.Kernel.Get<IOperationService>();
-            Resto.Front.Api.Data.Orders.IOrder order = OperationService.GetOrderById(orderId);
+            IOperationService operationService = PluginDIController.Kernel.Get<IOperationService>();
+            Resto.Front.Api.Data.Orders.IOrder order = operationService.GetOrderById(orderId);
 
             // The order total is read once at construction and not refreshed if the order changes
             // later.
