@@ -42,11 +42,11 @@ namespace PayMeRestClients.Queues
             // Blank values are skipped; keys must parse as long or Peek throws FormatException.
             var queue = Cache.GetAll(ModuleName)
                 .Where(item => !string.IsNullOrWhiteSpace(item.Value))
-                .Select(item => (long.Parse(item.Key), item.Value.JsonDeserialize<AwaitingPayData>()))
-                .OrderBy(item => item.Item1);
+                .Select(item => (Key: long.Parse(item.Key), Data: item.Value.JsonDeserialize<AwaitingPayData>()))
+                .OrderBy(item => item.Key);
 
             // On an empty queue the default tuple gives null.
-            return queue.FirstOrDefault().Item2;
+            return queue.FirstOrDefault().Data;
         }
 
         public AwaitingPayData PeekRandom()

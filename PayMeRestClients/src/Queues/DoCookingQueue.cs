@@ -39,11 +39,11 @@ namespace PayMeRestClients.Queues
         {
             var queue = Cache.GetAll(ModuleName)
                 .Where(item => !string.IsNullOrWhiteSpace(item.Value))
-                .Select(item => (long.Parse(item.Key), item.Value.JsonDeserialize<CookingOrderData>()))
-                .OrderBy(item => item.Item1);
+                .Select(item => (Key: long.Parse(item.Key), Data: item.Value.JsonDeserialize<CookingOrderData>()))
+                .OrderBy(item => item.Key);
 
             // An empty queue yields null through the default tuple.
-            return queue.FirstOrDefault().Item2;
+            return queue.FirstOrDefault().Data;
         }
 
         public CookingOrderData Dequeue()
